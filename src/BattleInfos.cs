@@ -1,0 +1,13 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using SimpleJSON;
+
+public class BattleInfos
+{
+
+    public enum EnumAction
+    {
+    }
+}

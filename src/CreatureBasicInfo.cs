@@ -1,0 +1,10 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using SimpleJSON;
+
+public class CreatureBasicInfo : CreatureBasic
+{
+    public bool isExistEtcOption(ENUM_ETC_OPTION option) { throw new System.NotImplementedException("battle"); }
+}

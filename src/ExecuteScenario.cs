@@ -1,0 +1,11 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using SimpleJSON;
+
+public class ExecuteScenario
+{
+    public int scenarioNo;
+    public int scenarioStepNo;
+}

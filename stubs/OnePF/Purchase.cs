@@ -1,0 +1,16 @@
+// Stand-in for OpenIAB's Purchase (outside code): only the members the game calls.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace OnePF
+{
+    public class Purchase
+    {
+        public string OriginalJson { get; set; }
+        public int PurchaseState { get; set; }
+        public string Receipt { get; set; }
+        public string Sku { get; set; }
+    }
+}

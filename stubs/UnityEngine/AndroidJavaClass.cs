@@ -1,0 +1,13 @@
+// Stand-in for the Unity engine's AndroidJavaClass (outside code): only the members the game calls.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace UnityEngine
+{
+    public class AndroidJavaClass : AndroidJavaObject
+    {
+        public AndroidJavaClass(string className) { }
+    }
+}

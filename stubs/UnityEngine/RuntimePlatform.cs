@@ -1,0 +1,14 @@
+// Stand-in for the Unity engine's RuntimePlatform (outside code): only the members the game calls.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace UnityEngine
+{
+    public enum RuntimePlatform
+    {
+        IPhonePlayer,
+        Android,
+    }
+}

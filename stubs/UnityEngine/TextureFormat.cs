@@ -1,0 +1,13 @@
+// Stand-in for the Unity engine's TextureFormat (outside code): only the members the game calls.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace UnityEngine
+{
+    public enum TextureFormat
+    {
+        RGBA32,
+    }
+}

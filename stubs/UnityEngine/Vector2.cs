@@ -1,0 +1,20 @@
+// Stand-in for the Unity engine's Vector2 (outside code): only the members the game calls.
+namespace UnityEngine
+{
+    public struct Vector2
+    {
+        public float x;
+        public float y;
+
+        public Vector2(float x, float y) { this.x = x; this.y = y; }
+
+        public static Vector2 right { get { return new Vector2(1f, 0f); } }
+
+        public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
+        public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
+        public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0f); }
+        public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
+
+        public override string ToString() { return string.Format("({0:F1}, {1:F1})", x, y); }
+    }
+}

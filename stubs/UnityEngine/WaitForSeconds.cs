@@ -1,0 +1,13 @@
+// Stand-in for the Unity engine's WaitForSeconds (outside code): only the members the game calls.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace UnityEngine
+{
+    public sealed class WaitForSeconds : YieldInstruction
+    {
+        public WaitForSeconds(float seconds) { }
+    }
+}

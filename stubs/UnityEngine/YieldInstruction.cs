@@ -1,0 +1,12 @@
+// Stand-in for the Unity engine's YieldInstruction (outside code): only the members the game calls.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace UnityEngine
+{
+    public class YieldInstruction
+    {
+    }
+}
