@@ -1,13 +1,8 @@
-// Stand-in for the Unity engine's AndroidJavaClass (outside code): only the members the game calls.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
+// Stand-in for the Unity engine's AndroidJavaClass (outside code): a Java class on the device side (see AndroidJavaObject).
 namespace UnityEngine
 {
     public class AndroidJavaClass : AndroidJavaObject
     {
-        public AndroidJavaClass(string className) { }
+        public AndroidJavaClass(string className) : base(className) { }
     }
 }

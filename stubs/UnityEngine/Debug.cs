@@ -1,14 +1,18 @@
-// Stand-in for the Unity engine's Debug (outside code): only the members the game calls.
+// Stand-in for the Unity engine's Debug (outside code): each message is one line on standard output.
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
 
 namespace UnityEngine
 {
     public sealed class Debug
     {
-        public static void Log(object message) { throw new System.NotImplementedException("engine stand-in"); }
-        public static void LogError(object message) { throw new System.NotImplementedException("engine stand-in"); }
+        public static void Log(object message)
+        {
+            Console.WriteLine(message);
+        }
+
+        public static void LogError(object message)
+        {
+            Console.WriteLine("ERROR: " + message);
+        }
     }
 }

@@ -1,13 +1,11 @@
-// Stand-in for the Unity engine's Input (outside code): only the members the game calls.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
+// Stand-in for the Unity engine's Input (outside code): the keys that the host holds down (Player.HoldKey).
 namespace UnityEngine
 {
     public sealed class Input
     {
-        public static bool GetKey(KeyCode key) { throw new System.NotImplementedException("engine stand-in"); }
+        public static bool GetKey(KeyCode key)
+        {
+            return Player.heldKeys.Contains(key);
+        }
     }
 }

@@ -1,9 +1,4 @@
-// Stand-in for the Unity engine's KeyCode (outside code): only the members the game calls.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
+// Stand-in for the Unity engine's KeyCode (outside code): only the keys the game reads.
 namespace UnityEngine
 {
     public enum KeyCode

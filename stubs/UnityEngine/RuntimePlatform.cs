@@ -1,13 +1,10 @@
-// Stand-in for the Unity engine's RuntimePlatform (outside code): only the members the game calls.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
+// Stand-in for the Unity engine's RuntimePlatform (outside code): the platforms the game asks for, and the one
+// this machine runs as.
 namespace UnityEngine
 {
     public enum RuntimePlatform
     {
+        LinuxPlayer,
         IPhonePlayer,
         Android,
     }

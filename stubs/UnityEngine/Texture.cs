@@ -1,12 +1,9 @@
-// Stand-in for the Unity engine's Texture (outside code): only the members the game calls.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
+// Stand-in for the Unity engine's Texture (outside code): an image's size.
 namespace UnityEngine
 {
     public class Texture : Object
     {
+        public int width { get; protected set; }
+        public int height { get; protected set; }
     }
 }

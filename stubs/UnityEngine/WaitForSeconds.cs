@@ -1,13 +1,10 @@
-// Stand-in for the Unity engine's WaitForSeconds (outside code): only the members the game calls.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
+// Stand-in for the Unity engine's WaitForSeconds (outside code): a coroutine waits this much scaled time.
 namespace UnityEngine
 {
     public sealed class WaitForSeconds : YieldInstruction
     {
-        public WaitForSeconds(float seconds) { }
+        internal float seconds;
+
+        public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 }
