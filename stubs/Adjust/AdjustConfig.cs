@@ -1,14 +1,13 @@
-// Stand-in for the Adjust Unity SDK's AdjustConfig (outside code): only the members the game calls.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
+// Stand-in for the Adjust Unity SDK's AdjustConfig (outside code, a plain stand-in): keeps its values.
 namespace com.adjust.sdk
 {
     public class AdjustConfig
     {
-        public AdjustConfig(string appToken, AdjustEnvironment environment) { }
-        public void setLogLevel(AdjustLogLevel logLevel) { throw new System.NotImplementedException("login and platforms"); }
+        internal readonly string AppToken;
+        internal readonly AdjustEnvironment Environment;
+        internal AdjustLogLevel? LogLevel;
+
+        public AdjustConfig(string appToken, AdjustEnvironment environment) { AppToken = appToken; Environment = environment; }
+        public void setLogLevel(AdjustLogLevel logLevel) { LogLevel = logLevel; }
     }
 }

@@ -1,16 +1,18 @@
-// Stand-in for the Adjust Unity SDK's AdjustEvent (outside code): only the members the game calls.
-using System;
-using System.Collections;
+// Stand-in for the Adjust Unity SDK's AdjustEvent (outside code, a plain stand-in): keeps its values.
 using System.Collections.Generic;
-using UnityEngine;
 
 namespace com.adjust.sdk
 {
     public class AdjustEvent
     {
-        public AdjustEvent(string eventToken) { }
-        public void addCallbackParameter(string key, string value) { throw new System.NotImplementedException("login and platforms"); }
-        public void addPartnerParameter(string key, string value) { throw new System.NotImplementedException("login and platforms"); }
-        public void setRevenue(double amount, string currency) { throw new System.NotImplementedException("login and platforms"); }
+        internal readonly string EventToken;
+        internal double? Revenue;
+        internal string Currency;
+        internal readonly List<string> PartnerParameters = new List<string>(), CallbackParameters = new List<string>();
+
+        public AdjustEvent(string eventToken) { EventToken = eventToken; }
+        public void addCallbackParameter(string key, string value) { CallbackParameters.Add(key + "=" + value); }
+        public void addPartnerParameter(string key, string value) { PartnerParameters.Add(key + "=" + value); }
+        public void setRevenue(double amount, string currency) { Revenue = amount; Currency = currency; }
     }
 }

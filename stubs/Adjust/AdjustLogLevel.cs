@@ -1,9 +1,4 @@
-// Stand-in for the Adjust Unity SDK's AdjustLogLevel (outside code): only the members the game calls.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
+// Stand-in for the Adjust Unity SDK's AdjustLogLevel (outside code, a plain stand-in).
 namespace com.adjust.sdk
 {
     public enum AdjustLogLevel

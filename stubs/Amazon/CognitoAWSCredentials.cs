@@ -1,13 +1,11 @@
-// Stand-in for the AWS Mobile SDK for Unity's CognitoAWSCredentials (outside code): only the members the game calls.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
+// Stand-in for the AWS Mobile SDK for Unity's CognitoAWSCredentials (outside code, a plain stand-in): keeps its values.
 namespace Amazon.CognitoIdentity
 {
     public class CognitoAWSCredentials
     {
-        public CognitoAWSCredentials(string identityPoolId, RegionEndpoint region) { }
+        internal readonly string IdentityPoolId;
+        internal readonly RegionEndpoint Region;
+
+        public CognitoAWSCredentials(string identityPoolId, RegionEndpoint region) { IdentityPoolId = identityPoolId; Region = region; }
     }
 }

@@ -1,9 +1,4 @@
-// Stand-in for the AWS Mobile SDK for Unity's MonetizationEvent (outside code): only the members the game calls.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
+// Stand-in for the AWS Mobile SDK for Unity's MonetizationEvent (outside code, a plain stand-in): keeps its values.
 namespace Amazon.MobileAnalytics.MobileAnalyticsManager
 {
     public class MonetizationEvent

@@ -1,13 +1,14 @@
-// Stand-in for the AWS Mobile SDK for Unity's UnityInitializer (outside code): only the members the game calls.
-using System;
-using System.Collections;
-using System.Collections.Generic;
+// Stand-in for the AWS Mobile SDK for Unity's UnityInitializer (outside code, a plain stand-in): ties the SDK to a game object.
 using UnityEngine;
 
 namespace Amazon
 {
     public class UnityInitializer : MonoBehaviour
     {
-        public static void AttachToGameObject(GameObject gameObject) { throw new System.NotImplementedException("login and platforms"); }
+        public static void AttachToGameObject(GameObject gameObject)
+        {
+            if (gameObject.GetComponent<UnityInitializer>() == null) gameObject.AddComponent<UnityInitializer>();
+            Debug.Log("[AWS] UnityInitializer attached to " + gameObject.name);
+        }
     }
 }

@@ -1,15 +1,12 @@
-// Stand-in for the Facebook SDK for Unity's AccessToken (outside code): only the members the game calls.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
+// Stand-in for the Facebook SDK for Unity's AccessToken (outside code, a plain stand-in): the signed-in user's token.
 namespace Facebook.Unity
 {
     public class AccessToken
     {
-        public static AccessToken CurrentAccessToken { get; set; }
-        public string TokenString { get; set; }
-        public string UserId { get; set; }
+        internal AccessToken(string userId, string tokenString) { UserId = userId; TokenString = tokenString; }
+
+        public static AccessToken CurrentAccessToken { get; internal set; }
+        public string TokenString { get; private set; }
+        public string UserId { get; private set; }
     }
 }

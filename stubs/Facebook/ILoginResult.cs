@@ -1,9 +1,4 @@
-// Stand-in for the Facebook SDK for Unity's ILoginResult (outside code): only the members the game calls.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
+// Stand-in for the Facebook SDK for Unity's ILoginResult (outside code, a plain stand-in): no members are read.
 namespace Facebook.Unity
 {
     public interface ILoginResult

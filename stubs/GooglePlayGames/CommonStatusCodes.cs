@@ -1,14 +1,11 @@
-// Stand-in for the Google Play Games plugin's CommonStatusCodes (outside code): only the members the game calls.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
+// Stand-in for the Google Play Games plugin's CommonStatusCodes (outside code, a plain stand-in).
 namespace GooglePlayGames.BasicApi
 {
     public enum CommonStatusCodes
     {
         SuccessCached,
         Success,
+        // Stand-in's failure status: the call needs a signed-in user.
+        SignInRequired,
     }
 }
