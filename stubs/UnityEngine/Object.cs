@@ -63,7 +63,9 @@ namespace UnityEngine
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsInitOnly || f.IsNotSerialized || !(f.IsPublic || f.IsDefined(typeof(SerializeField), true)))
+                    // The game's serialized fields, and all the state of the outside code's stand-ins.
+                    bool outside = t.Assembly == typeof(Object).Assembly;
+                    if (f.IsInitOnly || f.IsNotSerialized || !(outside || f.IsPublic || f.IsDefined(typeof(SerializeField), true)))
                         continue;
                     f.SetValue(to, Remap(f.GetValue(from), map));
                 }
