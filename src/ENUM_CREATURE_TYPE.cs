@@ -6,5 +6,6 @@ using SimpleJSON;
 
 public enum ENUM_CREATURE_TYPE
 {
+    NONE,
     EXP_BONUS,
 }

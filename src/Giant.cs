@@ -4,7 +4,15 @@ using System.Collections.Generic;
 using UnityEngine;
 using SimpleJSON;
 
+/// <summary>
+/// The giant of the giant battle, known by its number.
+/// </summary>
 public class Giant
 {
-    public Giant(int giantNo) { }
+    int _GiantNo;
+
+    public Giant(int giantNo)
+    {
+        _GiantNo = giantNo;
+    }
 }
