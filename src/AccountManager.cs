@@ -6,6 +6,34 @@ using SimpleJSON;
 
 public class AccountManager : MonoSingleInstance<AccountManager>
 {
+    /// <summary>
+    /// The logged-in player; null before the first login.
+    /// </summary>
     public User Player { get; set; }
-    public void RequestLogin(string id, GameManager.ENUM_LOGIN_PLATFORM loginType, Action failCallback) { throw new System.NotImplementedException("game data and server"); }
+
+    /// <summary>
+    /// Logs in with the platform's id. On success the player comes from the reply, the login type
+    /// is kept for the next run and the lobby shows; an error reply runs failCallback.
+    /// </summary>
+    public void RequestLogin(string id, GameManager.ENUM_LOGIN_PLATFORM loginType, Action failCallback)
+    {
+        Dictionary<string, string> body = new Dictionary<string, string>();
+        body.Add("user_key", id);
+        body.Add("user_type", ((int)loginType).ToString());
+
+        SingleInstance<NetworkManager>.Instance.requestApi("game_user/user_login.php", body, (JSONNode data) =>
+        {
+            if (data["error"] != null)
+            {
+                if (failCallback != null)
+                    failCallback();
+                return;
+            }
+
+            Player = new User();
+            Player.setJsonData(data);
+            SingleInstance<GameManager>.Instance.LoginType = loginType;
+            Scene.ShowScene("LobbyScene");
+        });
+    }
 }

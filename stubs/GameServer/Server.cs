@@ -1,0 +1,209 @@
+// Stand-in for the game's server (outside code): answers the game's *.php requests (form fields in, JSON out) on
+// http://127.0.0.1:<port>/ from a plain in-memory state (accounts with their user data and bag), and serves the
+// files it holds (banner images). Every reply carries the server's clock as now_time. Start: Server.Main or
+// new Server().Start(port).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Net;
+using System.Text;
+using System.Text.Encodings.Web;
+using System.Text.Json;
+using System.Text.Json.Nodes;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Web;
+
+namespace GameServer
+{
+    public class Account
+    {
+        public string Key;
+        public string Password;
+        public JsonObject UserData;
+        public JsonObject Bag;
+    }
+
+    public class Server
+    {
+        HttpListener listener;
+        readonly object sync = new object();
+
+        public int Port { get; private set; }
+        public string Url { get { return "http://127.0.0.1:" + Port + "/"; } }
+        public readonly List<Account> Accounts = new List<Account>();
+        public readonly Dictionary<string, byte[]> Files = new Dictionary<string, byte[]>();
+        public readonly Dictionary<string, Func<Dictionary<string, string>, JsonObject>> Apis = new Dictionary<string, Func<Dictionary<string, string>, JsonObject>>();
+        public Func<DateTime> Clock = () => DateTime.UtcNow;
+
+        public static void Main(string[] args)
+        {
+            Server server = new Server();
+            server.Start(args.Length > 0 ? int.Parse(args[0]) : 8080);
+            Console.WriteLine("[GameServer] listening on " + server.Url);
+            Thread.Sleep(Timeout.Infinite);
+        }
+
+        public Server()
+        {
+            Apis["game_user/user_login.php"] = Login;
+            Apis["gamedata/register_user.php"] = Register;
+            Files["banner/summon_1.png"] = Png(64, 20);
+            Files["banner/summon_2.png"] = Png(64, 20);
+        }
+
+        public void Start(int port)
+        {
+            Port = port;
+            listener = new HttpListener();
+            listener.Prefixes.Add(Url);
+            listener.Start();
+            Task.Run(Listen);
+        }
+
+        public void Stop()
+        {
+            listener.Close();
+        }
+
+        async Task Listen()
+        {
+            while (true)
+            {
+                HttpListenerContext context;
+                try { context = await listener.GetContextAsync(); }
+                catch (Exception) { return; }
+                _ = Task.Run(() => Answer(context));
+            }
+        }
+
+        void Answer(HttpListenerContext context)
+        {
+            string path = context.Request.Url.AbsolutePath.TrimStart('/');
+            byte[] body = null;
+            Func<Dictionary<string, string>, JsonObject> api;
+            if (Apis.TryGetValue(path, out api))
+            {
+                string text = new StreamReader(context.Request.InputStream).ReadToEnd();
+                var query = HttpUtility.ParseQueryString(text);
+                Dictionary<string, string> form = query.AllKeys.Where(k => k != null).ToDictionary(k => k, k => query[k]);
+                JsonObject reply;
+                lock (sync)
+                    reply = api(form);
+                reply["now_time"] = (Clock() - DateTime.UnixEpoch).TotalSeconds;
+                string json = reply.ToJsonString(new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping });
+                body = Encoding.UTF8.GetBytes(json);
+                context.Response.ContentType = "application/json";
+                Console.WriteLine("[GameServer] " + path + " " + text + " -> " + json);
+            }
+            else if (Files.TryGetValue(path, out body))
+                Console.WriteLine("[GameServer] GET " + path);
+            else
+                context.Response.StatusCode = 404;
+            if (body != null)
+                context.Response.OutputStream.Write(body, 0, body.Length);
+            context.Response.Close();
+        }
+
+        public Account Find(string key)
+        {
+            return Accounts.FirstOrDefault(a => a.Key == key);
+        }
+
+        static string Field(Dictionary<string, string> form, string key)
+        {
+            string value;
+            return form.TryGetValue(key, out value) ? value : string.Empty;
+        }
+
+        static JsonObject Error(string error)
+        {
+            return new JsonObject { ["error"] = error };
+        }
+
+        // A new account: the starting state of a player.
+        Account Create(string key, string password)
+        {
+            int no = Accounts.Count + 1;
+            Account account = new Account { Key = key, Password = password };
+            account.UserData = new JsonObject
+            {
+                ["user_no"] = no, ["nick_name"] = "Player" + no, ["unique_code"] = "UC" + no.ToString("D8"),
+                ["level"] = 1, ["exp"] = 0, ["need_exp"] = 100, ["gold"] = 1000, ["cash"] = 0, ["garnet"] = 100, ["stamina"] = 30,
+                ["gate_no"] = 1, ["scenario_no"] = -1, ["scenario_step"] = 1, ["mascot_no"] = 3,
+                ["premium_end_date"] = "2000-01-01 00:00:00", ["package_buy"] = new JsonObject(),
+                ["summon_banner"] = new JsonArray(Files.Keys.Where(f => f.StartsWith("banner/summon_")).Select((f, i) =>
+                    (JsonNode)new JsonObject { ["b_n"] = i + 1, ["b_url"] = Url + f }).ToArray()),
+            };
+            account.Bag = new JsonObject
+            {
+                ["equips"] = new JsonArray(new JsonObject { ["tag"] = 1, ["no"] = 2001, ["upgrade"] = 0, ["main_option"] = 1, ["options"] = new JsonArray(new JsonArray("Attack", "+10")) }),
+                ["materials"] = new JsonArray(new JsonObject { ["no"] = 3001, ["count"] = 5 }),
+                ["mail_get"] = new JsonArray(), ["mail_etc"] = new JsonArray(),
+            };
+            Accounts.Add(account);
+            return account;
+        }
+
+        // user_key, user_type: a key not seen before makes a new account.
+        JsonObject Login(Dictionary<string, string> form)
+        {
+            string key = Field(form, "user_key");
+            if (key.Length == 0 || Field(form, "user_type") == "0")
+                return Error("error_id");
+            Account account = Find(key) ?? Create(key, null);
+            return new JsonObject { ["user_data"] = account.UserData.DeepClone(), ["bag"] = account.Bag.DeepClone() };
+        }
+
+        // user_id, user_pw, is_super.
+        JsonObject Register(Dictionary<string, string> form)
+        {
+            string id = Field(form, "user_id");
+            if (id.Length == 0)
+                return Error("error_id");
+            if (Field(form, "user_pw").Length == 0)
+                return Error("error_pw");
+            if (Find(id) != null)
+                return Error("exist_id");
+            Account account = Create(id, Field(form, "user_pw"));
+            return new JsonObject { ["user"] = new JsonObject { ["user_no"] = account.UserData["user_no"].DeepClone(), ["user_id"] = id } };
+        }
+
+        // A plain grey RGB image.
+        public static byte[] Png(int width, int height)
+        {
+            MemoryStream png = new MemoryStream();
+            png.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 });
+            Chunk(png, "IHDR", BigEndian(width).Concat(BigEndian(height)).Concat(new byte[] { 8, 2, 0, 0, 0 }).ToArray());
+            MemoryStream pixels = new MemoryStream();
+            using (ZLibStream zlib = new ZLibStream(pixels, CompressionLevel.Optimal))
+                for (int y = 0; y < height; y++)
+                    zlib.Write(new byte[] { 0 }.Concat(Enumerable.Repeat((byte)128, width * 3)).ToArray());
+            Chunk(png, "IDAT", pixels.ToArray());
+            Chunk(png, "IEND", new byte[0]);
+            return png.ToArray();
+        }
+
+        static byte[] BigEndian(int value)
+        {
+            return new[] { (byte)(value >> 24), (byte)(value >> 16), (byte)(value >> 8), (byte)value };
+        }
+
+        static void Chunk(Stream png, string type, byte[] data)
+        {
+            byte[] typed = Encoding.ASCII.GetBytes(type).Concat(data).ToArray();
+            uint crc = 0xFFFFFFFF;
+            foreach (byte b in typed)
+            {
+                crc ^= b;
+                for (int k = 0; k < 8; k++)
+                    crc = (crc & 1) != 0 ? (crc >> 1) ^ 0xEDB88320 : crc >> 1;
+            }
+            png.Write(BigEndian(data.Length));
+            png.Write(typed);
+            png.Write(BigEndian((int)~crc));
+        }
+    }
+}
