@@ -1,7 +1,4 @@
-// Stand-in for NGUI's UIAtlas (outside code): only the members the game calls.
-using System;
-using System.Collections;
-using System.Collections.Generic;
+// Stand-in for NGUI's UIAtlas (outside code): a blank placeholder; sprites refer to it by name only, nothing is drawn.
 using UnityEngine;
 
 public class UIAtlas : MonoBehaviour

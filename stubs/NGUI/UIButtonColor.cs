@@ -1,9 +1,4 @@
-// Stand-in for NGUI's UIButtonColor (outside code): only the members the game calls.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
+// Stand-in for NGUI's UIButtonColor (outside code): only the base class of UIButton here.
 public class UIButtonColor : UIWidgetContainer
 {
 }

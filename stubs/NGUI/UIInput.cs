@@ -1,10 +1,19 @@
-// Stand-in for NGUI's UIInput (outside code): only the members the game calls.
-using System;
-using System.Collections;
-using System.Collections.Generic;
+// Stand-in for NGUI's UIInput (outside code): a text field; its value is shown on its label.
 using UnityEngine;
 
 public class UIInput : MonoBehaviour
 {
-    public string value { get; set; }
+    [SerializeField] string text = "";
+
+    public string value
+    {
+        get { return text; }
+        set
+        {
+            text = value ?? "";
+            UILabel label = GetComponentInChildren<UILabel>(true);
+            if (label != null)
+                label.text = text;
+        }
+    }
 }

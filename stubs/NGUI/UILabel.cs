@@ -1,13 +1,10 @@
-// Stand-in for NGUI's UILabel (outside code): only the members the game calls.
-using System;
-using System.Collections;
-using System.Collections.Generic;
+// Stand-in for NGUI's UILabel (outside code): a text widget; the text and its effect are kept, nothing is drawn.
 using UnityEngine;
 
 public class UILabel : UIWidget
 {
-    public UILabel.Effect effectStyle { get; set; }
-    public string text { get; set; }
+    [field: SerializeField] public UILabel.Effect effectStyle { get; set; }
+    [field: SerializeField] public string text { get; set; }
 
     public enum Effect
     {

@@ -1,11 +1,9 @@
-// Stand-in for NGUI's UIRect (outside code): only the members the game calls.
-using System;
-using System.Collections;
-using System.Collections.Generic;
+// Stand-in for NGUI's UIRect (outside code): the base of widgets, with their cached object and transform.
 using UnityEngine;
 
 public abstract class UIRect : MonoBehaviour
 {
-    public GameObject cachedGameObject { get; set; }
-    public Transform cachedTransform { get; set; }
+    public GameObject cachedGameObject { get { return gameObject; } }
+
+    public Transform cachedTransform { get { return transform; } }
 }

@@ -1,11 +1,8 @@
-// Stand-in for NGUI's UISprite (outside code): only the members the game calls.
-using System;
-using System.Collections;
-using System.Collections.Generic;
+// Stand-in for NGUI's UISprite (outside code): a sprite of an atlas, by name; nothing is drawn.
 using UnityEngine;
 
 public class UISprite : UIBasicSprite
 {
     public UIAtlas atlas { get; set; }
-    public string spriteName { get; set; }
+    [field: SerializeField] public string spriteName { get; set; }
 }

@@ -1,9 +1,4 @@
-// Stand-in for NGUI's UITexture (outside code): only the members the game calls.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
+// Stand-in for NGUI's UITexture (outside code): a widget showing a whole texture; a blank placeholder here.
 public class UITexture : UIBasicSprite
 {
 }

@@ -1,7 +1,4 @@
-// Stand-in for NGUI's UIWidgetContainer (outside code): only the members the game calls.
-using System;
-using System.Collections;
-using System.Collections.Generic;
+// Stand-in for NGUI's UIWidgetContainer (outside code): only the base class of buttons and grids here.
 using UnityEngine;
 
 public class UIWidgetContainer : MonoBehaviour

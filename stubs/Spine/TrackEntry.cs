@@ -1,12 +1,21 @@
-// Stand-in for the Spine runtime's TrackEntry (outside code): only the members the game calls.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
+// Stand-in for the Spine runtime's TrackEntry (outside code): an animation playing on a track of an AnimationState;
+// with SkeletonClip, an animation of the placeholder skeleton (stand-in only).
 namespace Spine
 {
     public class TrackEntry
     {
+        internal SkeletonClip clip;
+        internal bool loop;
+        internal float time;
+        internal int loops;
+        internal bool over;
+    }
+
+    // One animation of the placeholder skeleton: its name, its length in seconds and its event keys.
+    internal class SkeletonClip
+    {
+        internal string name;
+        internal float duration;
+        internal readonly System.Collections.Generic.List<Event> events = new System.Collections.Generic.List<Event>();
     }
 }
