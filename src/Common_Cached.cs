@@ -1,12 +1,35 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using SimpleJSON;
 
+/// <summary>
+/// MonoBehaviour base that keeps its GameObject and Transform at hand.
+/// </summary>
 public class Common_Cached : MonoBehaviour
 {
-    public GameObject cachedGameObject { get; set; }
-    public Transform cachedTransform { get; set; }
-    public void SetLocalScale(float x, float y, float z) { throw new System.NotImplementedException("popup framework"); }
+    GameObject _cachedGameObject;
+    Transform _cachedTransform;
+
+    public GameObject cachedGameObject
+    {
+        get
+        {
+            if (_cachedGameObject == null)
+                _cachedGameObject = gameObject;
+            return _cachedGameObject;
+        }
+    }
+
+    public Transform cachedTransform
+    {
+        get
+        {
+            if (_cachedTransform == null)
+                _cachedTransform = transform;
+            return _cachedTransform;
+        }
+    }
+
+    public void SetLocalScale(float x, float y, float z)
+    {
+        cachedTransform.localScale = new Vector3(x, y, z);
+    }
 }

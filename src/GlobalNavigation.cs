@@ -1,11 +1,14 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using SimpleJSON;
 
-public class GlobalNavigation
+/// <summary>
+/// The bar at the top of a full-screen popup: its title, a back button and the currencies it shows.
+/// PopupScript.AddGlobalNavi fills it.
+/// </summary>
+public class GlobalNavigation : MonoBehaviour
 {
+    public UILabel TitleLabel;
+    public UIButton BackBtn;
+    public CommonPrice[] Currencies;
 
     public enum ENUM_NAVI_TYPE
     {

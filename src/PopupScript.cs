@@ -1,10 +1,38 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using SimpleJSON;
 
+/// <summary>
+/// A popup's helper for the parts it shares with other popups: the global navigation at the top.
+/// </summary>
 public class PopupScript
 {
-    public void AddGlobalNavi(string title, GlobalNavigation.ENUM_NAVI_TYPE naviType, bool flag, params Item.ENUM_ITEM_BUY_TYPE[] showTypes) { throw new System.NotImplementedException("popup framework"); }
+    MonoBehaviour Owner;
+    GlobalNavigation Navi;
+
+    public PopupScript(MonoBehaviour owner)
+    {
+        Owner = owner;
+    }
+
+    /// <summary>
+    /// Shows the navigation bar with the title and the given currencies; with IsBackButton its back
+    /// button closes the popup.
+    /// </summary>
+    public void AddGlobalNavi(string title, GlobalNavigation.ENUM_NAVI_TYPE naviType, bool IsBackButton, params Item.ENUM_ITEM_BUY_TYPE[] showTypes)
+    {
+        if (Navi == null)
+        {
+            GameObject go = (GameObject)Object.Instantiate(Resources.Load("Prefabs/UI/Common/GlobalNavigation"));
+            go.transform.parent = Owner.transform;
+            Navi = go.GetComponent<GlobalNavigation>();
+            Navi.BackBtn.onClick.Add(new EventDelegate(Owner, "onClickExit"));
+        }
+        Navi.TitleLabel.text = title;
+        Navi.BackBtn.gameObject.SetActive(IsBackButton);
+        for (int i = 0; i < Navi.Currencies.Length; ++i)
+        {
+            Navi.Currencies[i].gameObject.SetActive(i < showTypes.Length);
+            if (i < showTypes.Length)
+                Navi.Currencies[i].setPrice(0, showTypes[i], true);
+        }
+    }
 }

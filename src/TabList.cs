@@ -1,13 +1,30 @@
-using System;
-using System.Collections;
 using System.Collections.Generic;
-using UnityEngine;
-using SimpleJSON;
 
+/// <summary>
+/// A row of tab buttons of which one is selected; the selected tab is shown disabled.
+/// </summary>
 public class TabList
 {
-    public TabList() { }
-    public void AddTab(UIButton tab) { throw new System.NotImplementedException("popup framework"); }
-    public int onClickEvent(UIButton tab) { throw new System.NotImplementedException("popup framework"); }
-    public List<UIButton> Tabs { get; set; }
+    List<UIButton> _Tabs = new List<UIButton>();
+
+    public List<UIButton> Tabs
+    {
+        get { return _Tabs; }
+    }
+
+    public void AddTab(UIButton tab)
+    {
+        _Tabs.Add(tab);
+    }
+
+    /// <summary>
+    /// Selects the clicked tab and returns its index (-1 for a button that is not a tab).
+    /// </summary>
+    public int onClickEvent(UIButton tab)
+    {
+        int index = _Tabs.IndexOf(tab);
+        for (int i = 0; i < _Tabs.Count; ++i)
+            _Tabs[i].isEnabled = i != index;
+        return index;
+    }
 }
