@@ -129,6 +129,7 @@ public class PopupInstance<T> : Common_Init where T : PopupInstance<T>
         if (!_IsBg && !_IsPreventTouch && !_IsBgExit)
             return;
         UISprite bg = AddScreenSprite("PopupBg", -1);
+        bg.spriteName = "color_box";
         Color color = Color.black;
         color.a = _IsBg ? 0.6f : 0f;
         bg.color = color;
