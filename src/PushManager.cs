@@ -8,13 +8,24 @@ public class PushManager : SingleInstance<PushManager>
 {
     public bool IsPush
     {
-        get { return PlayerPrefs.GetInt("IsPush", 1) == 1; }
-        set { PlayerPrefs.SetInt("IsPush", value ? 1 : 0); }
+        get { return GetSetting("IsPush"); }
+        set { SetSetting("IsPush", value); }
     }
 
     public bool IsPushNight
     {
-        get { return PlayerPrefs.GetInt("IsPushNight", 1) == 1; }
-        set { PlayerPrefs.SetInt("IsPushNight", value ? 1 : 0); }
+        get { return GetSetting("IsPushNight"); }
+        set { SetSetting("IsPushNight", value); }
+    }
+
+    // A switch is on until the player turns it off.
+    static bool GetSetting(string key)
+    {
+        return PlayerPrefs.GetInt(key, 1) == 1;
+    }
+
+    static void SetSetting(string key, bool value)
+    {
+        PlayerPrefs.SetInt(key, value ? 1 : 0);
     }
 }

@@ -10,10 +10,10 @@ public class SoundManager : SingleInstance<SoundManager>
 
     public bool IsBgSound
     {
-        get { return PlayerPrefs.GetInt("IsBgSound", 1) == 1; }
+        get { return GetSetting("IsBgSound"); }
         set
         {
-            PlayerPrefs.SetInt("IsBgSound", value ? 1 : 0);
+            SetSetting("IsBgSound", value);
             if (BgmName != null)
                 Debug.Log("[Sound] bgm " + BgmName + (value ? " play" : " stop"));
         }
@@ -21,20 +21,20 @@ public class SoundManager : SingleInstance<SoundManager>
 
     public bool IsEffectSound
     {
-        get { return PlayerPrefs.GetInt("IsEffectSound", 1) == 1; }
-        set { PlayerPrefs.SetInt("IsEffectSound", value ? 1 : 0); }
+        get { return GetSetting("IsEffectSound"); }
+        set { SetSetting("IsEffectSound", value); }
     }
 
     public bool IsVibrate
     {
-        get { return PlayerPrefs.GetInt("IsVibrate", 1) == 1; }
-        set { PlayerPrefs.SetInt("IsVibrate", value ? 1 : 0); }
+        get { return GetSetting("IsVibrate"); }
+        set { SetSetting("IsVibrate", value); }
     }
 
     public bool IsVoice
     {
-        get { return PlayerPrefs.GetInt("IsVoice", 1) == 1; }
-        set { PlayerPrefs.SetInt("IsVoice", value ? 1 : 0); }
+        get { return GetSetting("IsVoice"); }
+        set { SetSetting("IsVoice", value); }
     }
 
     /// <summary>
@@ -58,5 +58,16 @@ public class SoundManager : SingleInstance<SoundManager>
         if (BgmName != null && IsBgSound)
             Debug.Log("[Sound] bgm " + BgmName + " stop");
         BgmName = null;
+    }
+
+    // A switch is on until the player turns it off.
+    static bool GetSetting(string key)
+    {
+        return PlayerPrefs.GetInt(key, 1) == 1;
+    }
+
+    static void SetSetting(string key, bool value)
+    {
+        PlayerPrefs.SetInt(key, value ? 1 : 0);
     }
 }
