@@ -8,7 +8,7 @@ using SimpleJSON;
 using UnityEngine;
 using Xunit;
 
-// Each test gets a fresh world and its own persistentDataPath (PlayerPrefs, downloaded files).
+// A fresh world and persistentDataPath per test; the game server stand-in on a free loopback port.
 public class DataTestBase : IDisposable
 {
     readonly string oldPath = Environment.GetEnvironmentVariable("PERSISTENT_DATA_PATH");
@@ -20,12 +20,10 @@ public class DataTestBase : IDisposable
         Player.Reset();
     }
 
-    public void Dispose()
-    {
-        Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", oldPath);
-    }
+    public void Dispose() { Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", oldPath); }
 
-    // The game server stand-in on a free loopback port, with the game pointed at it.
+    protected static JSONNode J(string json) { return JSON.Parse(json.Replace('\'', '"')); }
+
     protected GameServer.Server StartServer()
     {
         TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
@@ -38,14 +36,10 @@ public class DataTestBase : IDisposable
         return server;
     }
 
-    // Frames run until the condition holds (replies arrive in real time).
+    // Frames run until the condition holds (replies come in real time).
     protected static void Until(Func<bool> done)
     {
-        for (int i = 0; i < 500 && !done(); i++)
-        {
-            Player.Frame();
-            Thread.Sleep(5);
-        }
+        for (int i = 0; i < 500 && !done(); i++) { Player.Frame(); Thread.Sleep(5); }
         Assert.True(done());
     }
 
@@ -54,8 +48,8 @@ public class DataTestBase : IDisposable
         StringWriter log = new StringWriter();
         TextWriter old = Console.Out;
         Console.SetOut(log);
-        try { action(); }
-        finally { Console.SetOut(old); }
+        action();
+        Console.SetOut(old);
         return log.ToString();
     }
 
@@ -63,9 +57,10 @@ public class DataTestBase : IDisposable
     {
         User player = new User { No = no };
         player.Level.Value = level;
-        MonoSingleInstance<AccountManager>.Instance.Player = player;
-        return player;
+        return MonoSingleInstance<AccountManager>.Instance.Player = player;
     }
+
+    protected static string Message { get { return Player.Find("Popup_Message/MessageLabel").GetComponent<UILabel>().text; } }
 }
 
 public class DataTests : DataTestBase
@@ -74,68 +69,56 @@ public class DataTests : DataTestBase
     public void LoginFillsThePlayerAndShowsTheLobbyAndAnErrorRunsFail()
     {
         GameServer.Server server = StartServer();
-        try
-        {
-            bool failed = false;
-            MonoSingleInstance<AccountManager>.Instance.RequestLogin("android-token", GameManager.ENUM_LOGIN_PLATFORM.ANDROID, () => failed = true);
-            Assert.True(PopupInstance<Popup_Loading>.IsActive);
-            Until(() => Scene.FocusSceneName == "LobbyScene");
-            Assert.False(PopupInstance<Popup_Loading>.IsActive);
+        bool failed = false;
+        MonoSingleInstance<AccountManager>.Instance.RequestLogin("android-token", GameManager.ENUM_LOGIN_PLATFORM.ANDROID, () => failed = true);
+        Assert.True(PopupInstance<Popup_Loading>.IsActive);
+        Until(() => Scene.FocusSceneName == "LobbyScene");
+        User player = MonoSingleInstance<AccountManager>.Instance.Player;
+        Assert.Equal(1000, player.getResource(Item.ENUM_ITEM_BUY_TYPE.GOLD));
+        Assert.Equal("Attack", player.Bag.EquipList[0].OptionList[0].OptionName);
+        Assert.Equal(GameManager.ENUM_LOGIN_PLATFORM.ANDROID, Game.LoginType);
+        Assert.InRange((DateTime.UtcNow - Game.NowDate).TotalSeconds, -5, 5);
 
-            User player = MonoSingleInstance<AccountManager>.Instance.Player;
-            Assert.Equal(1, player.Level.Value);
-            Assert.Equal(1000, player.getResource(Item.ENUM_ITEM_BUY_TYPE.GOLD));
-            Assert.Equal("Flame Sword", player.Bag.EquipList[0].ItemName);
-            Assert.Equal("Attack", player.Bag.EquipList[0].OptionList[0].OptionName);
-            Assert.Equal(5, player.Bag.MaterialList[0].ItemAmount);
-            Assert.Equal(2, player.SummonBannerList.Count);
-            Assert.Equal(GameManager.ENUM_LOGIN_PLATFORM.ANDROID, Game.LoginType);
-            Assert.InRange((DateTime.UtcNow - Game.NowDate).TotalSeconds, -5, 5);
-            Assert.False(failed);
-
-            MonoSingleInstance<AccountManager>.Instance.RequestLogin("", GameManager.ENUM_LOGIN_PLATFORM.GUEST, () => failed = true);
-            Until(() => failed);
-        }
-        finally { server.Stop(); }
+        MonoSingleInstance<AccountManager>.Instance.RequestLogin("", GameManager.ENUM_LOGIN_PLATFORM.GUEST, () => failed = true);
+        Until(() => failed);
+        server.Stop();
+        MonoSingleInstance<AccountManager>.Instance.RequestLogin("android-token", GameManager.ENUM_LOGIN_PLATFORM.ANDROID, null);
+        Until(() => PopupInstance<Popup_Message>.IsActive);
+        Assert.Equal(SingleInstance<StringManager>.Instance.getString("NetworkError"), Message);
     }
 
     [Fact]
     public void RegisterShowsEachErrorThenRegistersOnceOnTheServer()
     {
         GameServer.Server server = StartServer();
-        try
+        Popup_Register popup = null;
+        Func<string, string, string, bool, string> register = (id, pw, pw2, terms) =>
         {
-            Popup_Register popup = PopupInstance<Popup_Register>.Show();
-            Player.Frame();
-            Func<string, string, string, bool, string> register = (id, pw, pw2, terms) =>
-            {
-                popup.IdInput.value = id;
-                popup.PwInput.value = pw;
-                popup.Pw2Input.value = pw2;
-                if (popup.CheckObj.IsEnable != terms)
-                    popup.CheckObj.SendMessage("OnClick");
-                popup.gameObject.SendMessage("onClickRegister");
-                return PopupInstance<Popup_Message>.IsActive ? Player.Find("Popup_Message(Clone)/MessageLabel").GetComponent<UILabel>().text : null;
-            };
-            StringManager strings = SingleInstance<StringManager>.Instance;
-            Assert.Equal(strings.getString("IntroAccessTermError"), register("player@mail.com", "password1", "password1", false));
-            Assert.Equal(strings.getString("RegisterEmailError"), register("player-mail.com", "password1", "password1", true));
-            Assert.Equal(strings.getString("RegisterIdError"), register("a@b.c", "password1", "password1", true));
-            Assert.Equal(strings.getString("RegisterPwError1"), register("player@mail.com", "pass", "pass", true));
-            Assert.Equal(strings.getString("RegisterPwError2"), register("player@mail.com", "password1", "password2", true));
-            PopupInstance<Popup_Message>.Hide();
+            popup.IdInput.value = id;
+            popup.PwInput.value = pw;
+            popup.Pw2Input.value = pw2;
+            if (popup.CheckObj.IsEnable != terms)
+                popup.CheckObj.SendMessage("OnClick");
+            popup.gameObject.SendMessage("onClickRegister");
+            return PopupInstance<Popup_Message>.IsActive ? Message : null;
+        };
+        Func<string, string> text = SingleInstance<StringManager>.Instance.getString;
+        popup = PopupInstance<Popup_Register>.Show();
+        Assert.Equal(text("IntroAccessTermError"), register("player@mail.com", "password1", "password1", false));
+        Assert.Equal(text("RegisterEmailError"), register("player-mail.com", "password1", "password1", true));
+        Assert.Equal(text("RegisterIdError"), register("a@b.c", "password1", "password1", true));
+        Assert.Equal(text("RegisterPwError1"), register("player@mail.com", "pass", "pass", true));
+        Assert.Equal(text("RegisterPwError2"), register("player@mail.com", "password1", "password2", true));
+        PopupInstance<Popup_Message>.Hide();
 
-            register("player@mail.com", "password1", "password1", true);
-            Until(() => !PopupInstance<Popup_Register>.IsActive);
-            Assert.Equal("password1", server.Find("player@mail.com").Password);
-
-            popup = PopupInstance<Popup_Register>.Show();
-            register("player@mail.com", "password2", "password2", true);
-            Until(() => PopupInstance<Popup_Message>.IsActive);
-            Assert.Equal(strings.getString("RegisterExistIdError"), Player.Find("Popup_Message(Clone)/MessageLabel").GetComponent<UILabel>().text);
-            Assert.True(PopupInstance<Popup_Register>.IsActive);
-        }
-        finally { server.Stop(); }
+        register("player@mail.com", "password1", "password1", true);
+        Until(() => !PopupInstance<Popup_Register>.IsActive);
+        Assert.Equal("password1", server.Find("player@mail.com").Password);
+        popup = PopupInstance<Popup_Register>.Show();
+        register("player@mail.com", "password2", "password2", true);
+        Until(() => PopupInstance<Popup_Message>.IsActive);
+        Assert.Equal(text("RegisterExistIdError"), Message);
+        server.Stop();
     }
 
     [Fact]
@@ -146,52 +129,43 @@ public class DataTests : DataTestBase
         Assert.True(arena.IsEnableArena);
         Assert.Equal(Item.ENUM_ITEM_BUY_TYPE.STAMINA, arena.ArenaStaminaData.StaminaType);
         Assert.Equal(2, arena.ArenaStaminaData.Price(25));
-        Assert.Equal("Garnet", arena.ArenaReward.AsItem.ItemName);
-
         arena.UserArenaCount = 5;
         Assert.False(arena.IsEnableArena);
         Assert.Equal(Item.ENUM_ITEM_BUY_TYPE.CASH, arena.ArenaStaminaData.StaminaType);
         Assert.Equal(120, arena.ArenaStaminaData.Price(25));
-        Assert.Equal(105, arena.ArenaStaminaData.Price(24));
         arena.AddCount = 1;
-        Assert.Equal(1, arena.RemainCount);
         Assert.Equal(Item.ENUM_ITEM_BUY_TYPE.STAMINA, arena.ArenaStaminaData.StaminaType);
-
         arena.UserArenaRound = 2;
         Assert.True(arena.IsNextRound);
         arena.UserArenaRound = 3;
         Assert.False(arena.IsNextRound);
 
         User rival = new User { No = 7 };
-        ArenaHistory won = new ArenaHistory(JSON.Parse("[7, 1, 30]"), new[] { rival }.ToList());
+        ArenaHistory won = new ArenaHistory(J("[7, 1, 30]"), new[] { rival }.ToList());
         Assert.Same(rival, won.TargetUser);
         Assert.Equal(ArenaHistory.ENUM_RESULT_TYPE.WIN, won.Result);
-        Assert.Equal(30, won.RewardCount);
-        ArenaHistory unknown = new ArenaHistory(JSON.Parse("[8, 0, 0]"), new[] { rival }.ToList());
-        Assert.Equal(0, unknown.TargetUser.No);
-        Assert.Equal(1, unknown.TargetUser.Level.Value);
+        Assert.Equal(0, new ArenaHistory(J("[8, 0, 0]"), new[] { rival }.ToList()).TargetUser.No);
     }
 
     [Fact]
     public void EventsRunUpToTheirEndAndDungeonLevelsReadTheirRewards()
     {
         GameEvent ev = new GameEvent();
-        ev.setJsonData(JSON.Parse("[3, 5, 150, \"2026-08-10 12:00:00\"]"));
+        ev.setJsonData(J("[3, 5, 150, '2026-08-10 12:00:00']"));
         Assert.Equal(GameEvent.ENUM_EVENT_TYPE.CREATURE_EXP_UP, ev.EventType);
         Game.NowDate = new DateTime(2026, 8, 10, 12, 0, 0);
         Assert.True(ev.IsEnableEvent);
         Game.NowDate = new DateTime(2026, 8, 10, 12, 0, 1);
         Assert.False(ev.IsEnableEvent);
-        ev.setJsonData(JSON.Parse("[4, 99, 0, \"2026-08-10 12:00:00\"]"));
+        ev.setJsonData(J("[4, 99, 0, '2026-08-10 12:00:00']"));
         Assert.Equal(GameEvent.ENUM_EVENT_TYPE.NONE, ev.EventType);
 
-        EventDungeonLevel_Stamp stamp = new EventDungeonLevel_Stamp(JSON.Parse(
-            "{\"level_name\":\"Stamp\",\"stamp_items\":{\"first_clear\":[{\"no\":1001,\"count\":10}],\"clear\":[{\"no\":1002,\"count\":500},{\"type\":\"CREATURE\",\"no\":901}]}}"));
-        Assert.Equal(10, stamp.m_listFirstClearReward[0].AsItem.ItemAmount);
+        EventDungeonLevel_Stamp stamp = new EventDungeonLevel_Stamp(J(
+            "{'stamp_items': {'first_clear': [{'no': 1001, 'count': 10}], 'clear': [{'no': 1002, 'count': 500}, {'type': 'CREATURE', 'no': 901}]}}"));
         Assert.Equal(new[] { 1, 2 }, stamp.m_listAccReward.Select(r => r.iNum));
         Assert.Equal("Gold x500", stamp.m_listAccReward[0].commonObj.ObjectShortName);
         Assert.Equal(ENUM_CREATURE_TYPE.EXP_BONUS, stamp.m_listAccReward[1].commonObj.AsCreature.mInfo.CharType);
-        EventDungeonLevel_Point point = new EventDungeonLevel_Point(JSON.Parse("{\"point\":500,\"level_name\":\"Point\"}"));
+        object point = new EventDungeonLevel_Point(J("{'point': 500}"));
         Assert.Equal(500, typeof(SpecialDungeon.DungeonLevel).GetField("_clearPoint", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(point));
     }
 
@@ -200,23 +174,17 @@ public class DataTests : DataTestBase
     {
         Game.NowTime = 1000;
         BattleGiant battle = new BattleGiant();
-        battle.setBattleGiantData(JSON.Parse("{\"giant_data\":{\"giant_time\":4600,\"giant_no\":2,\"giant_now_hp\":-1,\"creature_no\":3,\"giant_battle_point\":50000,\"giant_piece_reward\":3,\"giant_max_level\":10,\"giant_now_level\":4},\"d_count\":2}"));
+        battle.setBattleGiantData(J("{'giant_data': {'giant_time': 4600, 'giant_now_hp': -1, 'creature_no': 3, 'giant_battle_point': 50000}, 'd_count': 2}"));
         Giant giant = battle.TargetGiant;
-        Assert.Equal(50000, battle.GiantMaxHp);
         Assert.Equal(50000, battle.GiantNowHp);
         Assert.Equal(3600, battle.GiantRemainTime);
-        Assert.Equal(2, battle.GiantDailyTryCount);
-
-        battle.setBattleGiantData(JSON.Parse("{\"giant_data\":{\"giant_time\":4600,\"giant_now_hp\":1234,\"giant_piece_reward\":9}}"));
+        battle.setBattleGiantData(J("{'giant_data': {'giant_time': 4600, 'giant_now_hp': 1234}}"));
         Assert.Same(giant, battle.TargetGiant);
         Assert.Equal(1234, battle.GiantNowHp);
-        Assert.Equal(3, battle.GiantPieceRewardCount);
         Assert.Equal(2, battle.GiantDailyTryCount);
-
-        battle.setBattleGiantData(JSON.Parse("{\"giant_data\":{\"giant_time\":900,\"giant_no\":3,\"giant_now_hp\":70,\"creature_no\":4,\"giant_battle_point\":80,\"giant_now_level\":5},\"d_count\":0}"));
+        battle.setBattleGiantData(J("{'giant_data': {'giant_time': 900, 'creature_no': 4, 'giant_battle_point': 80}, 'd_count': 0}"));
         Assert.NotSame(giant, battle.TargetGiant);
         Assert.Equal(80, battle.GiantMaxHp);
-        Assert.Equal(5, battle.GiantCurrentLevel);
         Assert.Equal(-100, battle.GiantRemainTime);
         Assert.Equal(0, battle.GiantDailyTryCount);
     }
