@@ -90,8 +90,8 @@ namespace GameServer
                 var query = HttpUtility.ParseQueryString(text);
                 Dictionary<string, string> form = query.AllKeys.Where(k => k != null).ToDictionary(k => k, k => query[k]);
                 JsonObject reply;
-                lock (sync)
-                    reply = api(form);
+                try { lock (sync) reply = api(form); }
+                catch (Exception e) { reply = Error("server_error"); Console.WriteLine("[GameServer] " + path + " " + e); }
                 reply["now_time"] = (Clock() - DateTime.UnixEpoch).TotalSeconds;
                 string json = reply.ToJsonString(new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping });
                 body = Encoding.UTF8.GetBytes(json);
