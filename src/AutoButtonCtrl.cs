@@ -4,6 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using SimpleJSON;
 
-public class AutoButtonCtrl
+public class AutoButtonCtrl : MonoBehaviour
 {
 }

@@ -4,8 +4,22 @@ using System.Collections.Generic;
 using UnityEngine;
 using SimpleJSON;
 
+/// <summary>
+/// The creatures of the battle: the player's characters and the monsters, filled as the battle
+/// creates them.
+/// </summary>
 public class CreateCharacterManager : SingleInstance<CreateCharacterManager>
 {
-    public List<CreatureBasic> getListCharacter() { throw new System.NotImplementedException("battle"); }
-    public List<CreatureBasic> getListMonster() { throw new System.NotImplementedException("battle"); }
+    List<CreatureBasic> listCharacter = new List<CreatureBasic>();
+    List<CreatureBasic> listMonster = new List<CreatureBasic>();
+
+    public List<CreatureBasic> getListCharacter()
+    {
+        return listCharacter;
+    }
+
+    public List<CreatureBasic> getListMonster()
+    {
+        return listMonster;
+    }
 }

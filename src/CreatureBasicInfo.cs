@@ -6,5 +6,8 @@ using SimpleJSON;
 
 public class CreatureBasicInfo : CreatureBasic
 {
-    public bool isExistEtcOption(ENUM_ETC_OPTION option) { throw new System.NotImplementedException("battle"); }
+    public bool isExistEtcOption(ENUM_ETC_OPTION option)
+    {
+        return EtcOptionOrderList.Exists(o => o.OptionType == option);
+    }
 }

@@ -4,8 +4,11 @@ using System.Collections.Generic;
 using UnityEngine;
 using SimpleJSON;
 
+/// <summary>
+/// The scenario being played and its step; -1 while none is.
+/// </summary>
 public class ExecuteScenario
 {
-    public int scenarioNo;
-    public int scenarioStepNo;
+    public int scenarioNo = -1;
+    public int scenarioStepNo = -1;
 }

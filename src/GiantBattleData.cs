@@ -6,5 +6,5 @@ using SimpleJSON;
 
 public class GiantBattleData : SingleInstance<GiantBattleData>
 {
-    public GiantBurstData m_GiantBurstData;
+    public GiantBurstData m_GiantBurstData = new GiantBurstData();
 }

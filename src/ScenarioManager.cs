@@ -6,5 +6,5 @@ using SimpleJSON;
 
 public class ScenarioManager : MonoSingleInstance<ScenarioManager>
 {
-    public ExecuteScenario executeScenario;
+    public ExecuteScenario executeScenario = new ExecuteScenario();
 }
