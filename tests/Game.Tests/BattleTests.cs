@@ -142,4 +142,115 @@ public class BattleTests
         MonoSingleInstance<BattleTester>.Instance.Enemy_CharacterNumArrays = new[] { 2001, 2002 };
         Assert.Equal(new[] { 2001, 2002 }, new PlayGameManager().TestMonsterNo);
     }
+    [Fact]
+    public void EtcOptionRateValueNameAndClone()
+    {
+        Player.Reset();
+        EtcOption crit = new EtcOption(25, 1.5f, 3f, 0.15f);
+        Assert.Equal(100, crit.OptionRate);
+        Assert.Equal(1.5f, crit.OptionRateOrigin);
+        Assert.Equal(15f, crit.OptionValue, 3);
+        Assert.Equal("Critical up", crit.OptionName);
+        Assert.Equal((int)EtcOption.Kind.BUFF, crit.OptionKind);
+
+        EtcOption freeze = new EtcOption(38, 0.456f, 2f, 0.15f);
+        Assert.Equal(45, freeze.OptionRate);
+        Assert.Equal(0.15f, freeze.OptionValue);
+        Assert.Equal("18", freeze.OptionImage);
+
+        EtcOption origin = new EtcOption(25, 0.5f, 3f, 0.15f, EtcOption.ENUM_ETC_VALUE_TYPE.DEFAULT, true);
+        Assert.Equal(0, origin.OptionRate);
+        Assert.Equal(0.15f, origin.OptionValue);
+
+        EtcOption unknown = new EtcOption(99, 1f, 1f, 1f);
+        Assert.Equal(ENUM_ETC_OPTION.NONE, unknown.OptionType);
+        Assert.Null(unknown.OptionName);
+
+        crit.eExcuteEtc = new GameObject("etc").AddComponent<ExcuteOldEtc>();
+        EtcOption clone = crit.Clone();
+        clone.OptionRemainDuration = 9f;
+        Assert.Same(crit.eExcuteEtc, clone.eExcuteEtc);
+        Assert.Equal(0f, crit.OptionRemainDuration);
+    }
+
+    [Fact]
+    public void OldEtcCancelBuffAndDotDamageReachTheirTargets()
+    {
+        Fresh();
+        CreatureBasicInfo user = Creature(300f, true), near = Creature(-100f, false), far = Creature(-400f, false);
+
+        Etc<ExcuteOldEtc>(user, 4, 1).Excute();
+        Assert.True(Has(near, ENUM_ETC_OPTION.BUFF_INCREASE_ATT));
+        Assert.False(Has(far, ENUM_ETC_OPTION.BUFF_INCREASE_ATT));
+
+        EtcOption passive = new EtcOption(5, 1f, 5f, 10f);
+        passive.OptionBasePassive = true;
+        near.setBuffDebuffTimer(passive);
+        EtcOption gold = new EtcOption(50, 1f, 5f, 10f);
+        near.setBuffDebuffTimer(gold);
+        Etc<Etc_CancelBuff>(user, 1, 1).Excute();
+        Assert.Equal(0f, near.EtcOptionOrderList.Find(o => o.OptionType == ENUM_ETC_OPTION.BUFF_INCREASE_ATT).OptionRemainDuration);
+        Assert.Equal(5f, passive.OptionRemainDuration);
+        Assert.Equal(5f, gold.OptionRemainDuration);
+        Assert.Equal(3f, near.EtcOptionOrderList.Find(o => o.OptionType == ENUM_ETC_OPTION.CancelBuff).OptionRemainDuration);
+        Player.Frame();
+        Assert.False(Has(near, ENUM_ETC_OPTION.BUFF_INCREASE_ATT));
+
+        Etc<Etc_DOT_DAMAGE>(user, 3, 2).Excute();
+        Assert.Equal(5000, near.battleOrigin.hp);
+        Assert.Equal(5000, far.battleOrigin.hp);
+        Assert.Equal(10000, user.battleOrigin.hp);
+    }
+
+    [Fact]
+    public void PetrificationBlocksUntilItFinishesAndSparesGiantsAndResisters()
+    {
+        Fresh();
+        CreatureBasicInfo user = Creature(300f, true), target = Creature(-100f, false);
+        target.setBuffDebuffTimer(new EtcOption(4, 1f, 10f, 0f));
+        Etc_Petrification petrify = Etc<Etc_Petrification>(user, 2, 1);
+        petrify.Excute();
+        Assert.True(Has(target, ENUM_ETC_OPTION.Petrification));
+        Assert.False(Has(target, ENUM_ETC_OPTION.BUFF_IMMUNITY_DAMAGE));
+        Assert.False(SingleInstance<BattleDataManager>.Instance.SetAddBuffDebuff(new EtcOption(1, 1f, 2f, 0f), target, user));
+        Assert.False(SingleInstance<BattleDataManager>.Instance.SetAddBuffDebuff(new EtcOption(22, 1f, 2f, 0f), target, user));
+
+        // At the end of its 3 seconds the stone lifts and the creature is knocked down.
+        Player.Wait(3.1f);
+        Assert.False(Has(target, ENUM_ETC_OPTION.Petrification));
+        Assert.Equal("down", target.skeletonAnimation.state.GetAniName(0));
+        Assert.True(SingleInstance<BattleDataManager>.Instance.SetAddBuffDebuff(new EtcOption(1, 1f, 2f, 0f), target, user));
+
+        target.setRemoveEtcOption(ENUM_ETC_OPTION.DEBUFF_STUN);
+        target.isGiantCreature = true;
+        petrify.Excute();
+        Assert.False(Has(target, ENUM_ETC_OPTION.Petrification));
+        Etc<Etc_CancelBuff>(user, 1, 1).Excute();
+        Assert.True(Has(target, ENUM_ETC_OPTION.CancelBuff));
+        target.isGiantCreature = false;
+        target.setBuffDebuffTimer(new EtcOption(47, 1f, 10f, 0f));
+        petrify.Excute();
+        Assert.False(Has(target, ENUM_ETC_OPTION.Petrification));
+    }
+
+    class CountTargets : ExcuteEtcDurationTargets
+    {
+        public Dictionary<CreatureBasic, int> counts = new Dictionary<CreatureBasic, int>();
+        protected override void TargetUpdate(CreatureBasic cb) { counts[cb] = counts.ContainsKey(cb) ? counts[cb] + 1 : 1; }
+    }
+
+    [Fact]
+    public void DurationTargetsUpdateEveryFrameForTheDuration()
+    {
+        Fresh();
+        CreatureBasicInfo user = Creature(300f, true), a = Creature(-100f, false), b = Creature(-200f, false);
+        CountTargets etc = Etc<CountTargets>(user, 1, 2);
+        etc.FindTarget();
+        etc.EffectStart(null, a);
+        Player.Wait(1f);
+        Assert.Equal(31, etc.counts[b]);
+        Player.Wait(3f);
+        Assert.Equal(etc.counts[a], etc.counts[b]);
+        Assert.InRange(etc.counts[a], 90, 92);
+    }
 }
