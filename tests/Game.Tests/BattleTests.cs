@@ -86,6 +86,7 @@ public class BattleTests
         Assert.Equal(BattleStageMode.BOSS_RAID, BattleStageManager.Instance.stageMode);
 
         Time.timeScale = 0f;
+        SoundManager.Instance.IsBgSound = true;
         SoundManager.Instance.PlayLobbyBgm();
         ScenarioManager.Instance.executeScenario.scenarioNo = 0;
         Assert.Contains("bgm_lobby stop", Log(() => pgm.SetPlayGameExitLobby()));
