@@ -18,6 +18,7 @@ public class DataTestBase : IDisposable
     {
         Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "data-" + Guid.NewGuid()));
         Player.Reset();
+        Scene.ClearAllScene();
     }
 
     public void Dispose() { Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", oldPath); }
