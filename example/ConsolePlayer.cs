@@ -74,7 +74,14 @@ public static class ConsolePlayer
                 break;
             case "pause": Player.Pause(true); break;
             case "resume": Player.Pause(false); break;
-            case "wait": Player.Wait(float.Parse(arg, CultureInfo.InvariantCulture)); break;
+            case "wait":
+                // Real time passes too, so that the server's replies come in meanwhile.
+                for (float t = float.Parse(arg, CultureInfo.InvariantCulture); t > 0f; t -= 1f / 30f)
+                {
+                    System.Threading.Thread.Sleep(33);
+                    Player.Frame(Math.Min(t, 1f / 30f));
+                }
+                break;
             case "tree":
                 foreach (GameObject root in arg == null ? Player.Roots.Where(r => r.activeSelf) : new[] { Object(arg) })
                     Print(root.transform, "");

@@ -7,6 +7,7 @@ using System.Reflection;
 using System.Runtime.ExceptionServices;
 using UnityEngine;
 
+[Serializable]
 public class EventDelegate
 {
     MonoBehaviour target;
@@ -60,6 +61,7 @@ public class EventDelegate
                 d.Execute();
     }
 
+    [Serializable]
     public class Parameter
     {
         public object value { get; set; }

@@ -85,6 +85,15 @@ namespace UnityEngine
                     dst.SetValue(Remap(src.GetValue(i), map), i);
                 return dst;
             }
+            if (value != null && value.GetType().IsClass && value.GetType().IsDefined(typeof(SerializableAttribute), false) && !value.GetType().FullName.StartsWith("System."))
+            {
+                // A serializable plain class is copied by value, its references pointing into the copy.
+                object copy = Activator.CreateInstance(value.GetType(), true);
+                for (Type t = value.GetType(); t != null; t = t.BaseType)
+                    foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                        f.SetValue(copy, Remap(f.GetValue(value), map));
+                return copy;
+            }
             if (value is IList && value.GetType().IsGenericType)
             {
                 IList dst = (IList)Activator.CreateInstance(value.GetType());
