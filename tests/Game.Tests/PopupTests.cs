@@ -1,10 +1,9 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
-public class PopupTests
+public class PopupTests : DataTestBase
 {
     static void Click(string path)
     {
@@ -22,7 +21,6 @@ public class PopupTests
     [Fact]
     public void SelectLoginPlatformGivesTheClickedPlatformAndCloses()
     {
-        Player.Reset();
         List<int> got = new List<int>();
         PopupInstance<Popup_SelectLoginPlatform>.Show().setData(got.Add);
         Click("Popup_SelectLoginPlatform/googleplayButton");
@@ -37,7 +35,6 @@ public class PopupTests
     [Fact]
     public void MessageAndConfirmRunTheirCallbacksOnceAndClose()
     {
-        Player.Reset();
         List<string> log = new List<string>();
         Popup_Message message = PopupInstance<Popup_Message>.Show();
         message.setPopupConfirm("Sure?", () => log.Add("ok"), () => log.Add("cancel"));
@@ -71,8 +68,6 @@ public class PopupTests
     [Fact]
     public void BackKeyClosesTheTopPopupElseTheSceneDecides()
     {
-        Player.Reset();
-        Scene.ClearAllScene();
         Scene.ShowScene("LobbyScene");
         AndroidManager android = AndroidManager.Instance;
         PopupInstance<Popup_Message>.Show().setMessage("Hello");
@@ -109,30 +104,47 @@ public class PopupTests
     [Fact]
     public void SoundAndPushSettingsAreKeptPerDataFolder()
     {
-        string old = Environment.GetEnvironmentVariable("PERSISTENT_DATA_PATH");
-        string a = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid()), b = a + "b";
-        try
-        {
-            Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", a);
-            SoundManager.Instance.IsBgSound = false;
-            PushManager.Instance.IsPushNight = false;
-            Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", b);
-            Assert.True(SoundManager.Instance.IsBgSound);
-            Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", a);
-            Assert.False(SoundManager.Instance.IsBgSound);
-            Assert.False(PushManager.Instance.IsPushNight);
-            Assert.True(PushManager.Instance.IsPush);
-        }
-        finally
-        {
-            Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", old);
-        }
+        string folder = Environment.GetEnvironmentVariable("PERSISTENT_DATA_PATH");
+        SoundManager.Instance.IsBgSound = false;
+        PushManager.Instance.IsPushNight = false;
+        Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", folder + "b");
+        Assert.True(SoundManager.Instance.IsBgSound);
+        Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", folder);
+        Assert.False(SoundManager.Instance.IsBgSound);
+        Assert.False(PushManager.Instance.IsPushNight);
+        Assert.True(PushManager.Instance.IsPush);
+    }
+
+    [Fact]
+    public void ConfirmSendsTheSaleOrPurchaseAndMoneyGoesToTheStore()
+    {
+        GameServer.Server server = StartServer();
+        List<string> sent = new List<string>();
+        foreach (string api in new[] { "game_shop/item_sell_shop.php", "game_shop/item_buy_shop.php" })
+            server.Apis[api] = form => { sent.Add(api + " " + form["item_no"] + "x" + form["item_count"]); return new System.Text.Json.Nodes.JsonObject(); };
+        List<string> replies = new List<string>();
+        Item iron = new Item(J("{'no': 7, 'name': 'Iron', 'type': 'MATERIAL', 'buy': 'GOLD', 'sell': 30}"));
+
+        PopupInstance<Popup_Confirm>.Show().setPopupType(Popup_Confirm.ENUM_POPUPCONFIRM_TYPE.SELL, iron, 3, r => replies.Add("sold"), false, 1000);
+        Assert.Equal("Sell Iron x3?", Player.Find("Popup_Confirm/MessageLabel").GetComponent<UILabel>().text);
+        Assert.Equal("90", Player.Find("Popup_Confirm/Price/PriceLabel").GetComponent<UILabel>().text);
+        Click("Popup_Confirm/ConfirmBtn");
+        Until(() => replies.Count == 1);
+        PopupInstance<Popup_Confirm>.Show().setPopupType(Popup_Confirm.ENUM_POPUPCONFIRM_TYPE.BUY, iron, 2, r => replies.Add("bought"));
+        Click("Popup_Confirm/ConfirmBtn");
+        Until(() => replies.Count == 2);
+
+        Item pack = new Item(J("{'no': 9, 'name': 'Pack', 'type': 'ETC', 'buy': 'MONEY'}"));
+        PopupInstance<Popup_Confirm>.Show().setPopupType(Popup_Confirm.ENUM_POPUPCONFIRM_TYPE.BUY, pack, 1, r => replies.Add("store " + (r == null)));
+        Click("Popup_Confirm/ConfirmBtn");
+        Assert.Equal(new[] { "sold", "bought", "store True" }, replies);
+        Assert.Equal(new[] { "game_shop/item_sell_shop.php 7x3", "game_shop/item_buy_shop.php 7x2" }, sent);
+        server.Stop();
     }
 
     [Fact]
     public void UltimateScrollReusesItsCellsAndStopsAtTheLastRow()
     {
-        Player.Reset();
         UltimateScroll scroll = new GameObject("Scroll").AddComponent<UltimateScroll>();
         List<string> bound = new List<string>();
         List<Cell_ItemDefaultInfo> cells = scroll.setUltimateScroll<Cell_ItemDefaultInfo>(
