@@ -4,9 +4,28 @@ using System.Collections.Generic;
 using UnityEngine;
 using SimpleJSON;
 
+/// <summary>
+/// Keeps the trackers the services register (PLServiceManager) and passes each purchase on to every
+/// revenue tracker.
+/// </summary>
 public class Analytics : MonoSingleInstance<Analytics>
 {
-    public void AddRevenue(IRevenueTracking tracking) { throw new System.NotImplementedException("login and platforms"); }
-    public void AddTracking(IEventTracking tracking) { throw new System.NotImplementedException("login and platforms"); }
-    public void trackRevenueEvent(string payKey) { throw new System.NotImplementedException("login and platforms"); }
+    List<IEventTracking> _TrackingList = new List<IEventTracking>();
+    List<IRevenueTracking> _RevenueList = new List<IRevenueTracking>();
+
+    public void AddRevenue(IRevenueTracking tracking)
+    {
+        _RevenueList.Add(tracking);
+    }
+
+    public void AddTracking(IEventTracking tracking)
+    {
+        _TrackingList.Add(tracking);
+    }
+
+    public void trackRevenueEvent(string payKey)
+    {
+        for (int i = 0; i < _RevenueList.Count; ++i)
+            _RevenueList[i].trackRevenueEvent(payKey);
+    }
 }

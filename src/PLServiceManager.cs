@@ -47,8 +47,8 @@ public class PLServiceManager : SingleInstance<PLServiceManager>
     public void SendEmail()
     {
         string email = string.Empty;
-        string subject = string.Empty;
-        string body = string.Empty;
+        string subject = "MailSubject";
+        string body = "MailBody";
 
         // Subject and body are StringManager keys. The looked-up text is escaped before it goes
         // into the mailto link.

@@ -8,6 +8,13 @@ namespace Selberix
 {
     public static class PLUtil
     {
-        public static void copyText(string text) { throw new System.NotImplementedException("login and platforms"); }
+        /// <summary>
+        /// Puts the text on the device's clipboard through the native bridge.
+        /// </summary>
+        public static void copyText(string text)
+        {
+            AndroidJavaClass bridgeClass = new AndroidJavaClass("com.selberix.util.Bridge");
+            bridgeClass.CallStatic("copyText", text);
+        }
     }
 }

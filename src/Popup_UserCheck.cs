@@ -31,7 +31,11 @@ public class Popup_UserCheck : PopupInstance<Popup_UserCheck>
 
     public void setUserCheck(JSONNode userInfo, Action confirmCallback, Action cancelCallback)
     {
-        MessageLabel.text = string.Format(SingleInstance<StringManager>.Instance.getString("UserCheckMessage"), userInfo[0].Value, userInfo[1].AsInt);
+        // A platform account without a game yet gets a new one when it logs in.
+        if (userInfo == null)
+            MessageLabel.text = SingleInstance<StringManager>.Instance.getString("UserCheckNewMessage");
+        else
+            MessageLabel.text = string.Format(SingleInstance<StringManager>.Instance.getString("UserCheckMessage"), userInfo[0].Value, userInfo[1].AsInt);
         _ConfirmCallback = confirmCallback;
         _CancelCallback = cancelCallback;
     }

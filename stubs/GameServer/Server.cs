@@ -50,6 +50,7 @@ namespace GameServer
         {
             Apis["game_user/user_login.php"] = Login;
             Apis["gamedata/register_user.php"] = Register;
+            Apis["game_user/user_check_id.php"] = UserCheck;
             Files["banner/summon_1.png"] = Png(64, 20);
             Files["banner/summon_2.png"] = Png(64, 20);
         }
@@ -155,6 +156,19 @@ namespace GameServer
                 return Error("error_id");
             Account account = Find(key) ?? Create(key, null);
             return new JsonObject { ["user_data"] = account.UserData.DeepClone(), ["bag"] = account.Bag.DeepClone() };
+        }
+
+        // user_key, user_type: a known key answers with its game's user_info [nick name, level], a new one without.
+        JsonObject UserCheck(Dictionary<string, string> form)
+        {
+            string key = Field(form, "user_key");
+            if (key.Length == 0)
+                return Error("error_id");
+            Account account = Find(key);
+            JsonObject reply = new JsonObject();
+            if (account != null)
+                reply["user_info"] = new JsonArray(account.UserData["nick_name"].DeepClone(), account.UserData["level"].DeepClone());
+            return reply;
         }
 
         // user_id, user_pw, is_super.

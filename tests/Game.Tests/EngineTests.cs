@@ -91,7 +91,7 @@ public class EngineTests
             Console.SetIn(oldIn);
         }
         string text = output.ToString();
-        Assert.Contains("> tree\nRoot\n> quit", text.Replace("\r", ""));
+        Assert.Contains("> tree\nRoot\nGameStart\n", text.Replace("\r", ""));
         Assert.Equal(1, text.Split("> tree").Length - 1);
     }
 }
