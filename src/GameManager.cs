@@ -50,7 +50,6 @@ public class GameManager : SingleInstance<GameManager>
         GameVersion = _Settings["GameVersion"].Value;
         GameViewVersion = _Settings["GameViewVersion"].Value;
         CheckWaitMaxTime = (float)_Settings["CheckWaitMaxTime"].AsDouble;
-        IsGiantEffect = true;
         resetDefaultGameStore();
     }
 
@@ -64,7 +63,15 @@ public class GameManager : SingleInstance<GameManager>
     public float CheckWaitMaxTime { get; private set; }
     public ENUM_STORE_PLATFORM GameStore { get; set; }
     public BattleSpeedKind BattleSpeed { get; set; }
-    public bool IsGiantEffect { get; set; }
+
+    /// <summary>
+    /// Kept across runs; on until the player turns it off.
+    /// </summary>
+    public bool IsGiantEffect
+    {
+        get { return PlayerPrefs.GetInt("IsGiantEffect", 1) == 1; }
+        set { PlayerPrefs.SetInt("IsGiantEffect", value ? 1 : 0); }
+    }
 
     public static string ExternalAssetPath
     {

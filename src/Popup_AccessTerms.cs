@@ -1,5 +1,7 @@
+using SimpleJSON;
+
 /// <summary>
-/// The terms of service, to read (VIEW).
+/// The terms of service, to read (VIEW): the terms held on the client (DBManager), else the short text.
 /// </summary>
 public class Popup_AccessTerms : PopupInstance<Popup_AccessTerms>
 {
@@ -18,7 +20,13 @@ public class Popup_AccessTerms : PopupInstance<Popup_AccessTerms>
     {
         base.onInit();
         CloseBtn.onClick.Add(new EventDelegate(this, "onClickExit"));
-        TermsLabel.text = SingleInstance<StringManager>.Instance.getString("AccessTermsText");
+    }
+
+    protected override void UIUpdate()
+    {
+        base.UIUpdate();
+        JSONNode terms = SingleInstance<DBManager>.Instance.getAccessTerm();
+        TermsLabel.text = terms == null ? SingleInstance<StringManager>.Instance.getString("AccessTermsText") : terms[1].Value + "\n" + terms[2].Value;
     }
 
     public Popup_AccessTerms.ENUM_ACCESSTERMS_TYPE Type { get; set; }

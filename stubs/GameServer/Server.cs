@@ -24,6 +24,7 @@ namespace GameServer
         public string Password;
         public JsonObject UserData;
         public JsonObject Bag;
+        public List<string> Links = new List<string>();
     }
 
     public class Server
@@ -51,6 +52,9 @@ namespace GameServer
             Apis["game_user/user_login.php"] = Login;
             Apis["gamedata/register_user.php"] = Register;
             Apis["game_user/user_check_id.php"] = UserCheck;
+            Apis["gamedata/setting_access_terms.php"] = AccessTermsApi;
+            Apis["game_user/user_drop_immediate.php"] = Drop;
+            Apis["game_user/user_platform_link.php"] = Link;
             Files["banner/summon_1.png"] = Png(64, 20);
             Files["banner/summon_2.png"] = Png(64, 20);
         }
@@ -110,7 +114,7 @@ namespace GameServer
 
         public Account Find(string key)
         {
-            return Accounts.FirstOrDefault(a => a.Key == key);
+            return Accounts.FirstOrDefault(a => a.Key == key || a.Links.Contains(key));
         }
 
         static string Field(Dictionary<string, string> form, string key)
@@ -169,6 +173,40 @@ namespace GameServer
             if (account != null)
                 reply["user_info"] = new JsonArray(account.UserData["nick_name"].DeepClone(), account.UserData["level"].DeepClone());
             return reply;
+        }
+
+        // Settings. The terms row: update date, terms, privacy policy; sent when the client's UpdateDate is another.
+        public string[] AccessTerms = { "2026-08-01 00:00:00", "Terms of service: play fair.", "Privacy policy: we keep your game data." };
+
+        JsonObject AccessTermsApi(Dictionary<string, string> form)
+        {
+            if (Field(form, "UpdateDate") == AccessTerms[0])
+                return new JsonObject();
+            return new JsonObject { ["access_terms"] = new JsonArray(new JsonArray(AccessTerms.Select(t => (JsonNode)t).ToArray())) };
+        }
+
+        Account ByNo(Dictionary<string, string> form)
+        {
+            return Accounts.First(a => a.UserData["user_no"].ToString() == Field(form, "user_no"));
+        }
+
+        // user_no: the account can no longer be logged into (its number stays taken).
+        JsonObject Drop(Dictionary<string, string> form)
+        {
+            Account account = ByNo(form);
+            account.Key = null;
+            account.Links.Clear();
+            return new JsonObject();
+        }
+
+        // user_no, user_key, user_type: the key logs into this account from now on, unless another account has it.
+        JsonObject Link(Dictionary<string, string> form)
+        {
+            Account account = ByNo(form), owner = Find(Field(form, "user_key"));
+            if (owner != null && owner != account)
+                return Error("already_link_account");
+            account.Links.Add(Field(form, "user_key"));
+            return new JsonObject();
         }
 
         // user_id, user_pw, is_super.
