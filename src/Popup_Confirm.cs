@@ -84,8 +84,23 @@ public class Popup_Confirm : PopupInstance<Popup_Confirm>
             return;
         }
         Dictionary<string, string> fields = new Dictionary<string, string>();
-        fields.Add("item_no", product.ProductTag(IsSell ? ENUM_PRODUCT_ACTION_TYPE.SELL : ENUM_PRODUCT_ACTION_TYPE.BUY).ToString());
-        fields.Add("item_count", count.ToString());
+        string tag = product.ProductTag(IsSell ? ENUM_PRODUCT_ACTION_TYPE.SELL : ENUM_PRODUCT_ACTION_TYPE.BUY).ToString();
+        if (IsSell)
+        {
+            // A sale takes the sell popups' fields: the tags, the amount of each and the type.
+            JSONArray tags = new JSONArray();
+            tags.Add(tag);
+            JSONClass counts = new JSONClass();
+            counts.Add(tag, count.ToString());
+            fields.Add("item_no", tags.ToString());
+            fields.Add("item_multi_sell", counts.ToString());
+            fields.Add("item_type", product.ProductTypeString);
+        }
+        else
+        {
+            fields.Add("item_no", tag);
+            fields.Add("item_count", count.ToString());
+        }
         SingleInstance<NetworkManager>.Instance.requestApi(IsSell ? "game_shop/item_sell_shop.php" : "game_shop/item_buy_shop.php", fields, callback);
     }
 

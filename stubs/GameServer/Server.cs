@@ -50,6 +50,7 @@ namespace GameServer
         {
             Apis["game_user/user_login.php"] = Login;
             Apis["gamedata/register_user.php"] = Register;
+            Apis["game_shop/item_sell_shop.php"] = SellItem;
             Files["banner/summon_1.png"] = Png(64, 20);
             Files["banner/summon_2.png"] = Png(64, 20);
         }
@@ -169,6 +170,47 @@ namespace GameServer
                 return Error("exist_id");
             Account account = Create(id, Field(form, "user_pw"));
             return new JsonObject { ["user"] = new JsonObject { ["user_no"] = account.UserData["user_no"].DeepClone(), ["user_id"] = id } };
+        }
+
+        // The server's own sell prices by item number (equipment: its rarity x 100).
+        static readonly Dictionary<int, int> SellPrices = new Dictionary<int, int> { [2001] = 300, [2002] = 100, [2003] = 400, [3001] = 50, [3002] = 120 };
+
+        // item_multi_sell ({item no: amount}) sells materials, else item_no (a JSON list of equipment tags) the
+        // equipment; all or nothing. The reply carries the gold and the bag.
+        JsonObject SellItem(Dictionary<string, string> form)
+        {
+            Account account = Accounts.FirstOrDefault(a => a.UserData["user_no"].ToString() == Field(form, "user_no"));
+            if (account == null)
+                return Error("error_user");
+            JsonObject bag = account.Bag.DeepClone().AsObject();
+            JsonArray equips = bag["equips"].AsArray(), materials = bag["materials"].AsArray();
+            int gold = 0;
+            string multi = Field(form, "item_multi_sell");
+            if (multi.Length > 0)
+                foreach (var sold in JsonNode.Parse(multi).AsObject())
+                {
+                    JsonNode entry = materials.FirstOrDefault(m => m["no"].ToString() == sold.Key);
+                    int count = int.Parse(sold.Value.ToString()), left = entry == null ? -1 : (int)entry["count"] - count;
+                    if (count <= 0 || left < 0)
+                        return Error("error_item");
+                    gold += SellPrices[(int)entry["no"]] * count;
+                    if (left > 0)
+                        entry["count"] = left;
+                    else
+                        materials.Remove(entry);
+                }
+            else
+                foreach (JsonNode tag in JsonNode.Parse(Field(form, "item_no")).AsArray())
+                {
+                    JsonNode entry = equips.FirstOrDefault(e => e["tag"].ToString() == tag.ToString());
+                    if (entry == null)
+                        return Error("error_item");
+                    gold += SellPrices[(int)entry["no"]];
+                    equips.Remove(entry);
+                }
+            account.Bag = bag;
+            account.UserData["gold"] = (int)account.UserData["gold"] + gold;
+            return new JsonObject { ["user_data"] = new JsonObject { ["gold"] = (int)account.UserData["gold"] }, ["bag"] = bag.DeepClone() };
         }
 
         // A plain grey RGB image.
