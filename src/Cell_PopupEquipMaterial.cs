@@ -166,7 +166,7 @@ public class Cell_PopupEquipMaterialInfo : Common_Init
                 itemInfo.UserObj = _userItem;
                 maxCount = _userItem.ItemAmount;
                 nameLabel.text = _userItem.ItemName;
-                totalCountLabel.text = CommonNew.StrBuilder.AppendFormat("[EEC944]{0} : [-]{1:0,#}", SingleInstance<StringManager>.Instance.getString("HaveCount"), _userItem.ItemAmount).ToString();
+                totalCountLabel.text = CommonNew.StrBuilder.AppendFormat("[EEC944]{0} : [-]{1:#,0}", SingleInstance<StringManager>.Instance.getString("HaveCount"), _userItem.ItemAmount).ToString();
                 // The count restored here comes from the shared dictionary. addCount is cleared so
                 // that setCountLabel only redraws.
                 sellCount = _savedCountData [_userItem];

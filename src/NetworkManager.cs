@@ -35,8 +35,9 @@ public class NetworkManager : SingleInstance<NetworkManager>
 
     /// <summary>
     /// Sends the fields (and the player's number once logged in) with Popup_Loading shown. The
-    /// reply's clock and user data are applied before callback gets the reply. When the server
-    /// cannot be reached a message says so; with flag (a payment) it offers to send again.
+    /// reply's clock and user data are applied, and the open popups shown again, before callback gets
+    /// the reply. When the server cannot be reached a message says so; with flag (a payment) it offers
+    /// to send again.
     /// </summary>
     public void requestApi(string api, Dictionary<string, string> body, Action<JSONNode> callback, Popup_Loading.LoadingType loadingType = Popup_Loading.LoadingType.Basic, WWWEx.ENUM_PROGRESS_TYPE progressType = WWWEx.ENUM_PROGRESS_TYPE.API, bool flag = false)
     {
@@ -77,7 +78,10 @@ public class NetworkManager : SingleInstance<NetworkManager>
         if (data["now_time"] != null)
             SingleInstance<GameManager>.Instance.NowTime = data["now_time"].AsDouble;
         if (player != null)
+        {
             player.setJsonData(data);
+            SingleInstance<PopupManager>.Instance.UpdatePopups();
+        }
 
         callback(data);
     }

@@ -39,7 +39,7 @@ public class PopupInstance<T> : Common_Init where T : PopupInstance<T>
             _Instance.setTouchBg();
         }
         _Instance.cachedGameObject.SetActive(true);
-        SingleInstance<PopupManager>.Instance.Focus(_Instance, _Instance.onClickExit);
+        SingleInstance<PopupManager>.Instance.Focus(_Instance, _Instance.onClickExit, _Instance.updatePopup);
         _Instance.PlayPopupSound();
         _Instance.UIUpdate();
         return _Instance;

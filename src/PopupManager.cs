@@ -11,6 +11,7 @@ public class PopupManager : SingleInstance<PopupManager>
     {
         public Common_Init Popup;
         public Action Exit;
+        public Action Update;
         public bool IsHideUI;
     }
 
@@ -41,11 +42,21 @@ public class PopupManager : SingleInstance<PopupManager>
         return true;
     }
 
-    internal void Focus(Common_Init popup, Action exit)
+    internal void Focus(Common_Init popup, Action exit, Action update)
     {
-        FocusPopup focus = FocusList.Find(f => f.Popup == popup) ?? new FocusPopup { Popup = popup, Exit = exit };
+        FocusPopup focus = FocusList.Find(f => f.Popup == popup) ?? new FocusPopup { Popup = popup, Exit = exit, Update = update };
         FocusList.Remove(focus);
         FocusList.Add(focus);
+    }
+
+    /// <summary>
+    /// The player's data changed under the open popups (a server reply): each shows it again.
+    /// </summary>
+    internal void UpdatePopups()
+    {
+        FocusList.RemoveAll(f => f.Popup == null);
+        foreach (FocusPopup f in FocusList.ToArray())
+            f.Update();
     }
 
     internal void Unfocus(Common_Init popup)

@@ -124,6 +124,7 @@ public class EquipTests : DataTestBase
 
         Player.Find("Popup_Equip/MaterialListView/ultimateScroll").SendMessage("OnScroll", -1f);
         Assert.Equal("Magic Dust", Text(row + "nameLabel"));
+        Assert.Equal("[EEC944]Owned : [-]3", Text(row + "totalCountLabel"));
         Assert.Equal("0", Text(row + "sellCountLabel"));
         Click(row + "sellButton");
         Assert.Equal("Choose how many to sell first.", Message);
@@ -139,8 +140,8 @@ public class EquipTests : DataTestBase
         Assert.Equal(1500, Me.getResource(Item.ENUM_ITEM_BUY_TYPE.GOLD));
         Assert.Equal(15, Me.Bag.MaterialList[0].ItemAmount);
         Assert.Equal(15, (int)server.Accounts[0].Bag["materials"][0]["count"]);
-
-        popup.MaterialListView.onUpdateView();
+        // The popup shows the bag again, without the counts chosen.
+        Assert.Equal("[EEC944]Owned : [-]15", Text(row + "totalCountLabel"));
         Assert.Equal("0", Text(row + "sellCountLabel"));
         Click("Popup_Equip/MaterialListView/allSellButton");
         Assert.True(PopupInstance<Popup_EquipMaterialSell>.IsActive);
