@@ -2,11 +2,13 @@ using UnityEngine;
 
 /// <summary>
 /// The game's start, called by Unity once when the player starts: the managers and services come
-/// up, then the saved login is tried; when it fails the player is offered another login.
+/// up and the intro shows. Each intro (again after Scene.LogOut) logs in with the saved login; when
+/// that fails the player is offered another login.
 /// </summary>
 public class GameStart : MonoBehaviour
 {
     Cell_PlatformLogin _PlatformLogin;
+    GameObject _Intro;
 
     [RuntimeInitializeOnLoadMethod]
     static void OnStart()
@@ -25,14 +27,23 @@ public class GameStart : MonoBehaviour
         AccountManager account = MonoSingleInstance<AccountManager>.Instance;
         _PlatformLogin = gameObject.AddComponent<Cell_PlatformLogin>();
 
-        Scene.ShowScene("IntroScene");
         PLServiceManager.InitFaceBook();
         PLServiceManager.InitGoogleService();
         PLServiceManager.Init(() =>
         {
             PlatformManager platform = MonoSingleInstance<PlatformManager>.Instance;
-            _PlatformLogin.PlatformLogin(OfferSwitch);
+            Scene.ShowScene("IntroScene");
         });
+    }
+
+    void Update()
+    {
+        GameObject intro = GameObject.Find("IntroScene");
+        if (intro != null && intro != _Intro)
+        {
+            _Intro = intro;
+            _PlatformLogin.PlatformLogin(OfferSwitch);
+        }
     }
 
     // A failed switch offers it again.

@@ -34,6 +34,7 @@ public class LoginTests : DataTestBase
     {
         GameServer.Server server = StartServer();
         Player.Boot();
+        Player.Frame();
         Assert.Equal(Text("UserPlatformMessage"), Message);
 
         Player.Reset();
@@ -43,6 +44,11 @@ public class LoginTests : DataTestBase
         Player.Boot();
         Until(() => Scene.FocusSceneName == "LobbyScene");
         Assert.NotNull(server.Find("guest-7"));
+        Scene.LogOut(false);
+        Until(() => Scene.FocusSceneName == "LobbyScene");
+        Scene.LogOut(true);
+        Player.Frame();
+        Assert.Equal(Text("UserPlatformMessage"), Message);
         server.Stop();
     }
 
