@@ -20,6 +20,7 @@ public class GameStart : MonoBehaviour
 
     void Awake()
     {
+        // Read so that each manager is made now.
         GameManager game = SingleInstance<GameManager>.Instance;
         StringManager strings = SingleInstance<StringManager>.Instance;
         ClientDataManager clientData = SingleInstance<ClientDataManager>.Instance;
