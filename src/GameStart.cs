@@ -27,6 +27,11 @@ public class GameStart : MonoBehaviour
         Analytics analytics = MonoSingleInstance<Analytics>.Instance;
         AccountManager account = MonoSingleInstance<AccountManager>.Instance;
         _PlatformLogin = gameObject.AddComponent<Cell_PlatformLogin>();
+        // The UI root's camera, as each scene has it: NGUI places tooltips through it.
+        GameObject uiCamera = new GameObject("UICamera");
+        DontDestroyOnLoad(uiCamera);
+        uiCamera.AddComponent<Camera>();
+        uiCamera.AddComponent<UICamera>();
 
         PLServiceManager.InitFaceBook();
         PLServiceManager.InitGoogleService();
