@@ -121,7 +121,7 @@ public class PopupTests : DataTestBase
         GameServer.Server server = StartServer();
         List<string> sent = new List<string>();
         foreach (string api in new[] { "game_shop/item_sell_shop.php", "game_shop/item_buy_shop.php" })
-            server.Apis[api] = form => { sent.Add(api + " " + form["item_no"] + "x" + form["item_count"]); return new System.Text.Json.Nodes.JsonObject(); };
+            server.Apis[api] = form => { sent.Add(api + " " + form["item_no"] + "x" + form[api.Contains("sell") ? "item_multi_sell" : "item_count"]); return new System.Text.Json.Nodes.JsonObject(); };
         List<string> replies = new List<string>();
         Item iron = new Item(J("{'no': 7, 'name': 'Iron', 'type': 'MATERIAL', 'buy': 'GOLD', 'sell': 30}"));
 
@@ -138,7 +138,7 @@ public class PopupTests : DataTestBase
         PopupInstance<Popup_Confirm>.Show().setPopupType(Popup_Confirm.ENUM_POPUPCONFIRM_TYPE.BUY, pack, 1, r => replies.Add("store " + (r == null)));
         Click("Popup_Confirm/ConfirmBtn");
         Assert.Equal(new[] { "sold", "bought", "store True" }, replies);
-        Assert.Equal(new[] { "game_shop/item_sell_shop.php 7x3", "game_shop/item_buy_shop.php 7x2" }, sent);
+        Assert.Equal(new[] { "game_shop/item_sell_shop.php [\"7\"]x{\"7\":\"3\"}", "game_shop/item_buy_shop.php 7x2" }, sent);
         server.Stop();
     }
 
