@@ -215,6 +215,17 @@ public class InAppBilling : Common_Init
 		
 		CompleteBilling_Ximpay(_ximpayPurchasingReceipt);
 	}
+
+	void OnApplicationFocus(bool focus)
+	{
+		if (!focus)
+			lostFocus = ximpayStart;
+		else if (lostFocus)
+		{
+			ximpayStart = lostFocus = false;
+			StartCoroutine(ximpayPaymentCompleteProcess());
+		}
+	}
 	
 	private void CompleteBilling(string Receipt)
 	{

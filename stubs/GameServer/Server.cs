@@ -53,6 +53,8 @@ namespace GameServer
             Apis["game_user/user_check_id.php"] = UserCheck;
             Files["banner/summon_1.png"] = Png(64, 20);
             Files["banner/summon_2.png"] = Png(64, 20);
+            Apis["game_payment/payment_start.php"] = PaymentStart;
+            Apis["game_payment/payment_complete.php"] = Apis["game_payment/payment_banner_package_complete.php"] = PaymentComplete;
         }
 
         public void Start(int port)
@@ -183,6 +185,59 @@ namespace GameServer
                 return Error("exist_id");
             Account account = Create(id, Field(form, "user_pw"));
             return new JsonObject { ["user"] = new JsonObject { ["user_no"] = account.UserData["user_no"].DeepClone(), ["user_id"] = id } };
+        }
+
+        // Payments. Only a test gives a payment service's word that a receipt is paid (Receipts: receipt -> the product
+        // paid for). A paid receipt delivers the product's items into the mail once, then answers already_pay; one with
+        // no word is refused, or for a carrier receipt (issued by payment_start) counts as cancelled.
+        public readonly Dictionary<string, string> Receipts = new Dictionary<string, string>();
+        public readonly Dictionary<string, int[]> Products = new Dictionary<string, int[]>
+            { ["jewel100"] = new[] { 6003 }, ["KNT03"] = new[] { 6003 }, ["package_starter"] = new[] { 4001, 4002 } };
+        readonly Dictionary<string, string[]> issued = new Dictionary<string, string[]>(); // receipt -> user_no, start date
+        readonly HashSet<string> delivered = new HashSet<string>();
+
+        // user_no, item_no, item_type, pay_key_no, age_type (0: no limit; others: that age's monthly limit is reached).
+        // A paid carrier receipt not yet delivered is held: already_pay.
+        JsonObject PaymentStart(Dictionary<string, string> form)
+        {
+            if (Field(form, "age_type") != "0")
+                return Error("age_limit");
+            string held = issued.Keys.FirstOrDefault(r => issued[r][0] == Field(form, "user_no") && Receipts.ContainsKey(r) && !delivered.Contains(r));
+            if (held != null)
+                return new JsonObject { ["already_pay"] = 1, ["ximpay_receipt"] = held };
+            string receipt = "XP" + (issued.Count + 1);
+            issued[receipt] = new[] { Field(form, "user_no"), Clock().ToString("yyyy-MM-dd HH:mm:ss") };
+            return new JsonObject { ["ximpay_receipt"] = receipt };
+        }
+
+        // user_no, pay_receipt: the store's (Google's purchase JSON: its purchaseToken) or the carrier's.
+        JsonObject PaymentComplete(Dictionary<string, string> form)
+        {
+            string receipt = Field(form, "pay_receipt");
+            if (receipt.StartsWith("{"))
+                receipt = JsonNode.Parse(receipt)["purchaseToken"].ToString();
+            string[] start;
+            bool carrier = issued.TryGetValue(receipt, out start);
+            JsonObject reply = new JsonObject { ["pay_start_date"] = carrier ? start[1] : Clock().ToString("yyyy-MM-dd HH:mm:ss") };
+            if (delivered.Contains(receipt))
+            {
+                reply["error"] = "already_pay";
+                reply["ximpay_status"] = -2;
+            }
+            else if (Receipts.ContainsKey(receipt))
+            {
+                Account account = Accounts.First(a => a.UserData["user_no"].ToString() == Field(form, "user_no"));
+                foreach (int no in Products[Receipts[receipt]])
+                    account.Bag["mail_get"].AsArray().Add(new JsonObject { ["no"] = no, ["count"] = 1 });
+                delivered.Add(receipt);
+                reply["ximpay_status"] = -1;
+                reply["bag"] = account.Bag.DeepClone();
+            }
+            else if (carrier)
+                reply["ximpay_status"] = 1;
+            else
+                return Error("unknown_receipt");
+            return reply;
         }
 
         // A plain grey RGB image.

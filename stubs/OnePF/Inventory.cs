@@ -1,4 +1,4 @@
-// Stand-in for OpenIAB's Inventory (outside code): only the members the game calls.
+// Stand-in for OpenIAB's Inventory (outside code): what a store query found, the player's purchases and the skus' details.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -8,9 +8,14 @@ namespace OnePF
 {
     public class Inventory
     {
-        public List<SkuDetails> GetAllAvailableSkus() { throw new System.NotImplementedException("billing"); }
-        public List<Purchase> GetAllPurchases() { throw new System.NotImplementedException("billing"); }
-        public Purchase GetPurchase(string sku) { throw new System.NotImplementedException("billing"); }
-        public SkuDetails GetSkuDetails(string sku) { throw new System.NotImplementedException("billing"); }
+        internal readonly List<Purchase> purchases = new List<Purchase>();
+        internal readonly Dictionary<string, SkuDetails> details = new Dictionary<string, SkuDetails>();
+
+        internal Inventory() { }
+
+        public List<SkuDetails> GetAllAvailableSkus() { return new List<SkuDetails>(details.Values); }
+        public List<Purchase> GetAllPurchases() { return new List<Purchase>(purchases); }
+        public Purchase GetPurchase(string sku) { return purchases.Find(p => p.Sku == sku); }
+        public SkuDetails GetSkuDetails(string sku) { SkuDetails d; details.TryGetValue(sku, out d); return d; }
     }
 }

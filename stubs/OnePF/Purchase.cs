@@ -1,4 +1,4 @@
-// Stand-in for OpenIAB's Purchase (outside code): only the members the game calls.
+// Stand-in for OpenIAB's Purchase (outside code): a purchase the store reports, with its receipt.
 using System;
 using System.Collections;
 using System.Collections.Generic;

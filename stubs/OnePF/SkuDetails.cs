@@ -1,4 +1,4 @@
-// Stand-in for OpenIAB's SkuDetails (outside code): only the members the game calls.
+// Stand-in for OpenIAB's SkuDetails (outside code): a product's title and price as the store reports them.
 using System;
 using System.Collections;
 using System.Collections.Generic;
