@@ -187,17 +187,17 @@ namespace GameServer
             return new JsonObject { ["user"] = new JsonObject { ["user_no"] = account.UserData["user_no"].DeepClone(), ["user_id"] = id } };
         }
 
-        // Payments. Only a test gives a payment service's word that a receipt is paid (Receipts: receipt -> the product
-        // paid for). A paid receipt delivers the product's items into the mail once, then answers already_pay; one with
-        // no word is refused, or for a carrier receipt (issued by payment_start) counts as cancelled.
+        // Payments. Only a test gives a payment service's word that a receipt is paid (Receipts: receipt -> product).
+        // A paid receipt delivers the product's items into the mail once, then answers already_pay; one with no word
+        // is refused, or for a carrier receipt (issued by payment_start) counts as cancelled.
         public readonly Dictionary<string, string> Receipts = new Dictionary<string, string>();
-        public readonly Dictionary<string, int[]> Products = new Dictionary<string, int[]>
+        readonly Dictionary<string, int[]> products = new Dictionary<string, int[]>
             { ["jewel100"] = new[] { 6003 }, ["KNT03"] = new[] { 6003 }, ["package_starter"] = new[] { 4001, 4002 } };
         readonly Dictionary<string, string[]> issued = new Dictionary<string, string[]>(); // receipt -> user_no, start date
         readonly HashSet<string> delivered = new HashSet<string>();
 
-        // user_no, item_no, item_type, pay_key_no, age_type (0: no limit; others: that age's monthly limit is reached).
-        // A paid carrier receipt not yet delivered is held: already_pay.
+        // user_no, item_no, item_type, pay_key_no, age_type (0: no limit; others: the age's monthly limit is reached);
+        // a paid carrier receipt not yet delivered is held: already_pay.
         JsonObject PaymentStart(Dictionary<string, string> form)
         {
             if (Field(form, "age_type") != "0")
@@ -227,7 +227,7 @@ namespace GameServer
             else if (Receipts.ContainsKey(receipt))
             {
                 Account account = Accounts.First(a => a.UserData["user_no"].ToString() == Field(form, "user_no"));
-                foreach (int no in Products[Receipts[receipt]])
+                foreach (int no in products[Receipts[receipt]])
                     account.Bag["mail_get"].AsArray().Add(new JsonObject { ["no"] = no, ["count"] = 1 });
                 delivered.Add(receipt);
                 reply["ximpay_status"] = -1;

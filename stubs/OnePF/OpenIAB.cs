@@ -38,12 +38,13 @@ namespace OnePF
             return setUp;
         }
 
-        // The owned purchases, and the details of the skus asked for (else the mapped ones) that the store sells.
+        // The owned purchases, and the details of the skus asked for (else the mapped ones) and the owned ones that the
+        // store sells.
         public static void queryInventory(string[] skus, Action<bool, Inventory> done)
         {
             Inventory inventory = new Inventory();
             inventory.purchases.AddRange(owned);
-            foreach (string sku in (skus ?? mapped.Keys.ToArray()).Where(Prices.ContainsKey))
+            foreach (string sku in (skus ?? mapped.Keys.ToArray()).Concat(owned.Select(p => p.Sku)).Where(Prices.ContainsKey))
             {
                 string[] price = Prices[sku].Split(' ');
                 inventory.details[sku] = new SkuDetails { Sku = sku, Title = sku, Price = Prices[sku], PriceValue = price[0], CurrencyCode = price[1] };
