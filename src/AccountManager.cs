@@ -32,6 +32,7 @@ public class AccountManager : MonoSingleInstance<AccountManager>
 
             Player = new User();
             Player.setJsonData(data);
+            SingleInstance<PLServiceManager>.Instance.setXimpayCbParamList(data);
             SingleInstance<GameManager>.Instance.LoginType = loginType;
             Scene.ShowScene("LobbyScene");
         });
