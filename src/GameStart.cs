@@ -38,7 +38,6 @@ public class GameStart : MonoBehaviour
         PLServiceManager.Init(() =>
         {
             PlatformManager platform = MonoSingleInstance<PlatformManager>.Instance;
-            PLServiceManager.InitInAppProduct();
             Scene.ShowScene("IntroScene");
         });
     }
