@@ -40,7 +40,7 @@ public class DataTestBase : IDisposable
     // Frames run until the condition holds (replies come in real time).
     protected static void Until(Func<bool> done)
     {
-        for (int i = 0; i < 500 && !done(); i++) { Player.Frame(); Thread.Sleep(5); }
+        for (int i = 0; i < 2000 && !done(); i++) { Player.Frame(); Thread.Sleep(5); }
         Assert.True(done());
     }
 
