@@ -14,7 +14,7 @@ public class PopupScript
     }
 
     /// <summary>
-    /// Shows the navigation bar with the title and the given currencies; with IsBackButton its back
+    /// Shows the navigation bar with the title and the player's amounts of the given currencies; with IsBackButton its back
     /// button closes the popup.
     /// </summary>
     public void AddGlobalNavi(string title, GlobalNavigation.ENUM_NAVI_TYPE naviType, bool IsBackButton, params Item.ENUM_ITEM_BUY_TYPE[] showTypes)
@@ -28,11 +28,13 @@ public class PopupScript
         }
         Navi.TitleLabel.text = title;
         Navi.BackBtn.gameObject.SetActive(IsBackButton);
+        // Each currency with the player's amount of it.
+        User player = MonoSingleInstance<AccountManager>.Instance.Player;
         for (int i = 0; i < Navi.Currencies.Length; ++i)
         {
             Navi.Currencies[i].gameObject.SetActive(i < showTypes.Length);
             if (i < showTypes.Length)
-                Navi.Currencies[i].setPrice(0, showTypes[i], true);
+                Navi.Currencies[i].setPrice(player == null ? 0 : player.getResource(showTypes[i]), showTypes[i], false);
         }
     }
 }

@@ -46,6 +46,7 @@ public class EquipTests : DataTestBase
         Assert.Equal(new[] { true, false, false }, views());
         Assert.False(popup.MyEquipTab.isEnabled);
         Assert.Equal("Iron Armor", Text("Popup_Equip/MyEquipObj/EquipScroll/Cell_EquipSell0/EquipNameLabel"));
+        Assert.Equal("1,000", Text("Popup_Equip/GlobalNavigation/Currencies0/PriceLabel"));
         Assert.Equal("Flame Sword", Text("Popup_Equip/MyEquipObj/EquipScroll/Cell_EquipSell1/EquipNameLabel"));
         Assert.Null(Player.Find("Popup_Equip/MyEquipObj/EquipScroll/Cell_EquipSell2"));
         Assert.Equal(new[] { true, true, true }, marks());
