@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// A sort selector: a button with the chosen sort's name that opens the list of sorts; choosing one
-/// closes the list and runs its callback. The list shows ViewCellCount sorts per column.
+/// (and giving the sorts, for the one already chosen) closes the list and runs its callback. The list shows ViewCellCount sorts per column.
 /// </summary>
 public class SortTab : Common_Cached
 {
@@ -60,7 +60,8 @@ public class SortTab : Common_Cached
             ed.parameters[0].value = i;
             go.AddComponent<UIButton>().onClick.Add(ed);
         }
-        SelectLabel.text = datas[_SelectedIndex].Name;
+        // The chosen sort applies to what is shown from now on.
+        onClickSort(_SelectedIndex);
     }
 
     public void Hide()
