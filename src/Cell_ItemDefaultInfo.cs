@@ -42,6 +42,8 @@ public class Cell_ItemDefaultInfo : Common_Init
         IconSprite.gameObject.SetActive(_UserObj != null);
         RarityBoxSprite.gameObject.SetActive(item != null);
         AmountLabel.gameObject.SetActive(item != null && IsShowAmount);
+        if (_UserObj is Creature)
+            IconSprite.spriteName = Creature.getTypeSpriteNameWithType(((Creature)_UserObj).mInfo.CharType);
         if (item == null)
             return;
         SingleInstance<GameManager>.Instance.setItemImage(IconSprite, item, false);

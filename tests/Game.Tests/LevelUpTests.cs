@@ -60,6 +60,7 @@ public class LevelUpTests : DataTestBase
         Popup_UserLevelUpReward popup = PopupInstance<Popup_UserLevelUpReward>.Show();
         Player.Frame();
         Assert.Same(player.MascotCreature, popup.MascotCell.UserObj);
+        Assert.Equal("icon_type_none", popup.MascotCell.IconSprite.spriteName);
         Assert.Equal("Hero", popup.UserNameLabel.text);
         Assert.Equal("Lv 5", popup.UserLevelLabel.text);
         Assert.Equal(0.25f, popup.ExpSprite.fillAmount);
