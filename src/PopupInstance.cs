@@ -39,7 +39,7 @@ public class PopupInstance<T> : Common_Init where T : PopupInstance<T>
             _Instance.setTouchBg();
         }
         _Instance.cachedGameObject.SetActive(true);
-        SingleInstance<PopupManager>.Instance.Focus(_Instance, _Instance.onClickExit, _Instance.updatePopup);
+        SingleInstance<PopupManager>.Instance.Focus(_Instance, _Instance.onClickExit, _Instance.onUpdate);
         _Instance.PlayPopupSound();
         _Instance.UIUpdate();
         return _Instance;
@@ -95,6 +95,12 @@ public class PopupInstance<T> : Common_Init where T : PopupInstance<T>
     /// A refresh of the open popup's content after the data under it changed.
     /// </summary>
     protected virtual void updatePopup() { }
+
+    void onUpdate()
+    {
+        popupScript.UpdateCurrencies();
+        updatePopup();
+    }
 
     protected virtual void PlayPopupSound() { }
 

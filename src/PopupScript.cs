@@ -7,6 +7,7 @@ public class PopupScript
 {
     MonoBehaviour Owner;
     GlobalNavigation Navi;
+    Item.ENUM_ITEM_BUY_TYPE[] ShowTypes;
 
     public PopupScript(MonoBehaviour owner)
     {
@@ -28,13 +29,23 @@ public class PopupScript
         }
         Navi.TitleLabel.text = title;
         Navi.BackBtn.gameObject.SetActive(IsBackButton);
-        // Each currency with the player's amount of it.
+        ShowTypes = showTypes;
+        UpdateCurrencies();
+    }
+
+    /// <summary>
+    /// Each currency with the player's amount of it; again whenever a reply changes the player.
+    /// </summary>
+    internal void UpdateCurrencies()
+    {
+        if (Navi == null)
+            return;
         User player = MonoSingleInstance<AccountManager>.Instance.Player;
         for (int i = 0; i < Navi.Currencies.Length; ++i)
         {
-            Navi.Currencies[i].gameObject.SetActive(i < showTypes.Length);
-            if (i < showTypes.Length)
-                Navi.Currencies[i].setPrice(player == null ? 0 : player.getResource(showTypes[i]), showTypes[i], false);
+            Navi.Currencies[i].gameObject.SetActive(i < ShowTypes.Length);
+            if (i < ShowTypes.Length)
+                Navi.Currencies[i].setPrice(player == null ? 0 : player.getResource(ShowTypes[i]), ShowTypes[i], false);
         }
     }
 }

@@ -137,6 +137,7 @@ public class EquipTests : DataTestBase
         Assert.Equal("Sell Iron Ore x10?", Text("Popup_Confirm/MessageLabel"));
         Assert.Contains("[Sound] effect Sound_Common/effect_pay_money", Confirm());
         Assert.Equal(1500, Me.getResource(Item.ENUM_ITEM_BUY_TYPE.GOLD));
+        Assert.Equal("1,500", Text("Popup_Equip/GlobalNavigation/Currencies0/PriceLabel"));
         Assert.Equal(15, Me.Bag.MaterialList[0].ItemAmount);
         Assert.Equal(15, (int)server.Accounts[0].Bag["materials"][0]["count"]);
         // The popup shows the bag again, without the counts chosen.
