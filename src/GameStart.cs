@@ -48,6 +48,8 @@ public class GameStart : MonoBehaviour
         if (intro != null && intro != _Intro)
         {
             _Intro = intro;
+            // A tap on the intro offers the login again (after a cancelled offer).
+            intro.AddComponent<UIEventTrigger>().onClick.Add(new EventDelegate(this, "OfferSwitch"));
             _PlatformLogin.PlatformLogin(OfferSwitch);
         }
     }

@@ -32,7 +32,6 @@ public class BillingTests : DataTestBase, IDisposable
         Dispose();
     }
 
-    static void Click(string path) { Player.Find(path).SendMessage("OnClick"); }
     static string Text(string key) { return SingleInstance<StringManager>.Instance.getString(key); }
 
     GameServer.Server Login()

@@ -61,6 +61,8 @@ public class DataTestBase : IDisposable
         return MonoSingleInstance<AccountManager>.Instance.Player = player;
     }
 
+    protected static void Click(string path) { Player.Find(path).SendMessage("OnClick"); }
+
     protected static string Message { get { return Player.Find("Popup_Message/MessageLabel").GetComponent<UILabel>().text; } }
 }
 

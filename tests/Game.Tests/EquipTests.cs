@@ -8,7 +8,6 @@ public class EquipTests : DataTestBase
 {
     GameServer.Server server;
 
-    static void Click(string path) { Player.Find(path).SendMessage("OnClick"); }
     static string Text(string path) { return Player.Find(path).GetComponent<UILabel>().text; }
     static bool Shown(Component c) { return c.gameObject.activeSelf; }
     User Me { get { return MonoSingleInstance<AccountManager>.Instance.Player; } }

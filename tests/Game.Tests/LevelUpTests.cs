@@ -5,7 +5,6 @@ using Xunit;
 
 public class LevelUpTests : DataTestBase
 {
-    static void Click(string path) { Player.Find(path).SendMessage("OnClick"); }
 
     [Fact]
     public void LevelUpShowsBothLevelsAndRewardsThenSoundFadeAndSlideUnderPreventAndClosesInARepeat()

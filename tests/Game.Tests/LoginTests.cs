@@ -25,7 +25,6 @@ public class LoginTests : DataTestBase
         PLServiceManager.InitFaceBook();
     }
 
-    static void Click(string path) { Player.Find(path).SendMessage("OnClick"); }
 
     static void Send(string name, string method, string arg) { GameObject.Find(name).SendMessage(method, arg); }
 
@@ -36,11 +35,17 @@ public class LoginTests : DataTestBase
         Player.Boot();
         Player.Frame();
         Assert.Equal(Text("UserPlatformMessage"), Message);
+        Click("Popup_Message/CancelBtn");
+        Assert.False(PopupInstance<Popup_Message>.IsActive);
+        Click("IntroScene");
+        Assert.Equal(Text("UserPlatformMessage"), Message);
 
         Player.Reset();
         Scene.ClearAllScene();
         Game.LoginType = L.GUEST;
         SingleInstance<ClientDataManager>.Instance.setGameClientData(Cell_PlatformLogin.GuestKey, "guest-7");
+        Game.Destroy();    // the next start reads the saved login
+        SingleInstance<GameManager>.Instance.ServerUrl = server.Url;
         Player.Boot();
         Until(() => Scene.FocusSceneName == "LobbyScene");
         Assert.NotNull(server.Find("guest-7"));

@@ -5,11 +5,6 @@ using Xunit;
 
 public class PopupTests : DataTestBase
 {
-    static void Click(string path)
-    {
-        Player.Find(path).SendMessage("OnClick");
-    }
-
     static void BackKey()
     {
         Player.HoldKey(KeyCode.Escape, true);

@@ -20,9 +20,8 @@ public class SettingTests : DataTestBase
         PLServiceManager.InitFaceBook();
     }
 
-    static void Click(string path) { Player.Find("Popup_Setting/" + path).SendMessage("OnClick"); }
+    static void ClickSetting(string path) { Click("Popup_Setting/" + path); }
 
-    static void ClickIn(string path) { Player.Find(path).SendMessage("OnClick"); }
 
     static T Get<T>(string path) where T : Component { return Player.Find("Popup_Setting/" + path).GetComponent<T>(); }
 
@@ -87,16 +86,16 @@ public class SettingTests : DataTestBase
     {
         LoggedIn(1, 3);
         Popup_Setting popup = Open();
-        Click("SettingTabs0");
+        ClickSetting("SettingTabs0");
         Assert.Equal(new[] { true, false, false }, new[] { Shown("SettingObjs0"), Shown("SettingObjs1"), Shown("SettingObjs2") });
         Assert.False(popup.SettingTabs[0].isEnabled);
         foreach (string check in new[] { "BgSoundCheckBtn", "EffectSoundCheckBtn", "VoiceCheckBtn", "VibrateCheckBtn", "GiantEffectBtn" })
-            Click("SettingObjs0/CheckBtnGrid/" + check);
-        Click("SettingTabs1");
+            ClickSetting("SettingObjs0/CheckBtnGrid/" + check);
+        ClickSetting("SettingTabs1");
         Assert.Equal(new[] { false, true, false }, new[] { Shown("SettingObjs0"), Shown("SettingObjs1"), Shown("SettingObjs2") });
-        Click("SettingObjs1/PushCheckBtn");
-        Click("SettingObjs1/PushNightCheckBtn");
-        Click("SettingObjs1/PushNightCheckBtn");
+        ClickSetting("SettingObjs1/PushCheckBtn");
+        ClickSetting("SettingObjs1/PushNightCheckBtn");
+        ClickSetting("SettingObjs1/PushNightCheckBtn");
 
         Player.Reset();
         Game.Destroy();
@@ -118,10 +117,10 @@ public class SettingTests : DataTestBase
             LoggedIn(1, 3);
             Game.LoginType = L.GUEST;
             Open();
-            Click("SettingTabs0");
-            Click("SettingObjs0/LangBtns0");
+            ClickSetting("SettingTabs0");
+            ClickSetting("SettingObjs0/LangBtns0");
             Assert.Equal(Text("SettingLangWarningMessage"), Message);
-            string log = Log(() => ClickIn("Popup_Message/OkBtn"));
+            string log = Log(() => Click("Popup_Message/OkBtn"));
             Assert.Contains("[Scene] LogOut\n", log.Replace("\r", ""));
             Assert.Equal("IntroScene", Scene.FocusSceneName);
             Assert.Equal(L.GUEST, Game.LoginType);
@@ -146,13 +145,13 @@ public class SettingTests : DataTestBase
         LoggedIn(1, 3);
         Game.LoginType = L.GUEST;
         Open();
-        Click("SettingObjs2/LogOutBtn");
+        ClickSetting("SettingObjs2/LogOutBtn");
         Assert.Equal(Text("ConfirmLogOutGuest"), LabelOf("Popup_Confirm/MessageLabel"));
-        ClickIn("Popup_Confirm/CancelBtn");
+        Click("Popup_Confirm/CancelBtn");
         Game.LoginType = L.FACEBOOK;
-        Click("SettingObjs2/LogOutBtn");
+        ClickSetting("SettingObjs2/LogOutBtn");
         Assert.Equal(Text("ConfirmLogOut"), LabelOf("Popup_Confirm/MessageLabel"));
-        Assert.Contains("[Facebook] LogOut", Log(() => ClickIn("Popup_Confirm/ConfirmBtn")));
+        Assert.Contains("[Facebook] LogOut", Log(() => Click("Popup_Confirm/ConfirmBtn")));
         Assert.Equal(L.NONE, Game.LoginType);
         Assert.Equal("IntroScene", Scene.FocusSceneName);
         Assert.False(PopupInstance<Popup_Setting>.IsActive);
@@ -164,16 +163,16 @@ public class SettingTests : DataTestBase
         GameServer.Server server = StartServer();
         LoggedIn(1, 3);
         Open();
-        Click("SettingObjs2/AccessTermBtn");
+        ClickSetting("SettingObjs2/AccessTermBtn");
         Assert.False(PopupInstance<Popup_AccessTerms>.IsActive);
         Until(() => PopupInstance<Popup_AccessTerms>.IsActive);
         SimpleJSON.JSONNode row = SingleInstance<DBManager>.Instance.getAccessTerm();
         Assert.Equal(server.AccessTerms, new[] { row[0].Value, row[1].Value, row[2].Value });
         Assert.Equal(server.AccessTerms[1] + "\n" + server.AccessTerms[2], LabelOf("Popup_AccessTerms/TermsLabel"));
-        ClickIn("Popup_AccessTerms/CloseBtn");
+        Click("Popup_AccessTerms/CloseBtn");
 
         server.Stop();
-        Click("SettingObjs2/AccessTermBtn");
+        ClickSetting("SettingObjs2/AccessTermBtn");
         Assert.True(PopupInstance<Popup_AccessTerms>.IsActive);
         Assert.Equal(server.AccessTerms[1] + "\n" + server.AccessTerms[2], LabelOf("Popup_AccessTerms/TermsLabel"));
     }
@@ -184,12 +183,12 @@ public class SettingTests : DataTestBase
         GameServer.Server server = StartServer();
         Login("fb-ann", L.FACEBOOK);
         Open();
-        Click("SettingObjs2/DropBtn");
+        ClickSetting("SettingObjs2/DropBtn");
         Assert.Equal(Text("SettingDropMessage"), LabelOf("Popup_Confirm/MessageLabel"));
-        ClickIn("Popup_Confirm/ConfirmBtn");
+        Click("Popup_Confirm/ConfirmBtn");
         Assert.Equal(Text("SettingDropFinalMessage"), LabelOf("Popup_Confirm/MessageLabel"));
         Assert.NotNull(server.Find("fb-ann"));
-        ClickIn("Popup_Confirm/ConfirmBtn");
+        Click("Popup_Confirm/ConfirmBtn");
         Until(() => Scene.FocusSceneName == "IntroScene");
         Assert.Null(server.Find("fb-ann"));
         Assert.Equal(L.NONE, Game.LoginType);
@@ -203,10 +202,10 @@ public class SettingTests : DataTestBase
         Open();
         string log = Log(() =>
         {
-            Click("SettingObjs2/ServiceCenterBtn");
-            Click("SettingObjs2/communityBtn");
-            Click("SettingObjs2/faqBtn");
-            Click("SettingObjs2/UniqueCodeCopyBtn");
+            ClickSetting("SettingObjs2/ServiceCenterBtn");
+            ClickSetting("SettingObjs2/communityBtn");
+            ClickSetting("SettingObjs2/faqBtn");
+            ClickSetting("SettingObjs2/UniqueCodeCopyBtn");
         });
         string web = "[Device] com.selberix.webview.Bridge.startWebView(WebViewObject, ";
         Assert.Contains(web + "http://127.0.0.1:8080/help/center.php?os=" + WWW.EscapeURL(SystemInfo.operatingSystem) + "&dv=" + WWW.EscapeURL(SystemInfo.deviceModel) + "&uc=UC+1%262&gv=1.0.0, ", log);
@@ -214,8 +213,8 @@ public class SettingTests : DataTestBase
         Assert.Contains(web + "http://127.0.0.1:8080/help/, ", log);
         Assert.Contains("copyText(UC 1&2)", log);
         Assert.Equal(Text("SettingCopyUniqueCode"), Message);
-        ClickIn("Popup_Message/OkBtn");
-        Click("SettingObjs2/CashValueBtn");
+        Click("Popup_Message/OkBtn");
+        ClickSetting("SettingObjs2/CashValueBtn");
         Assert.True(PopupInstance<Popup_CashValue>.IsActive);
     }
 
@@ -226,30 +225,30 @@ public class SettingTests : DataTestBase
         Login("guest-1", L.GUEST);
         Popup_Setting popup = Open();
         FB.StandInUser = "ann";
-        Click("SettingObjs2/fbBtn");
+        ClickSetting("SettingObjs2/fbBtn");
         Until(() => PopupInstance<Popup_Message>.IsActive);
         Assert.Equal(Text("SettingOsLinkUserMessage"), Message);
-        Assert.Contains("[Facebook] LogOut", Log(() => ClickIn("Popup_Message/CancelBtn")));
+        Assert.Contains("[Facebook] LogOut", Log(() => Click("Popup_Message/CancelBtn")));
         Assert.False(PLServiceManager.Facebook.IsLoggedIn);
 
-        Click("SettingObjs2/fbBtn");
+        ClickSetting("SettingObjs2/fbBtn");
         Until(() => PopupInstance<Popup_Message>.IsActive);
-        ClickIn("Popup_Message/OkBtn");
+        Click("Popup_Message/OkBtn");
         Until(() => PopupInstance<Popup_Message>.IsActive);
         Assert.Equal(Text("SettingPlatformLinkSuccess"), Message);
         Assert.Same(server.Find("guest-1"), server.Find("ann"));
         Assert.Equal(L.FACEBOOK, Game.LoginType);
         Assert.False(popup.fbBtn.isEnabled || popup.OsBtn.gameObject.activeSelf);
         Assert.True(popup.DropBtn.isEnabled);
-        ClickIn("Popup_Message/OkBtn");
+        Click("Popup_Message/OkBtn");
 
         Login("guest-2", L.GUEST);
         popup = Open();
         PlayGamesPlatform.StandInUser = "bob";
-        Click("SettingObjs2/OsBtn");
+        ClickSetting("SettingObjs2/OsBtn");
         Until(() => PopupInstance<Popup_Message>.IsActive);
         server.Find("guest-1").Links.Add("gpg-code-bob");
-        ClickIn("Popup_Message/OkBtn");
+        Click("Popup_Message/OkBtn");
         Until(() => PopupInstance<Popup_Message>.IsActive);
         Assert.Equal(Text("SettingPlatformLinkError"), Message);
         Assert.Equal(L.GUEST, Game.LoginType);
@@ -264,17 +263,17 @@ public class SettingTests : DataTestBase
         Login("guest-1", L.GUEST);
         Open();
         PlayGamesPlatform.StandInUser = "bob";
-        Click("SettingObjs2/OsBtn");
+        ClickSetting("SettingObjs2/OsBtn");
         Until(() => PopupInstance<Popup_UserLink>.IsActive);
         Assert.Equal(string.Format(Text("UserLinkMessage"), "Player1", 1), LabelOf("Popup_UserLink/MessageLabel"));
-        ClickIn("Popup_UserLink/CancelBtn");
+        Click("Popup_UserLink/CancelBtn");
         Assert.False(PLServiceManager.GamePlatformInstance.IsLoggedIn);
 
-        Click("SettingObjs2/OsBtn");
+        ClickSetting("SettingObjs2/OsBtn");
         Until(() => PopupInstance<Popup_UserLink>.IsActive);
-        ClickIn("Popup_UserLink/OkBtn");
+        Click("Popup_UserLink/OkBtn");
         Assert.Equal(string.Format(Text("SettingLoginUserMessage2"), "Player1", 1, "Player2", 1), Message);
-        ClickIn("Popup_Message/OkBtn");
+        Click("Popup_Message/OkBtn");
         Assert.Equal(L.ANDROID, Game.LoginType);
         Assert.Equal("IntroScene", Scene.FocusSceneName);
         server.Stop();
