@@ -5,13 +5,13 @@ using UnityEngine;
 using SimpleJSON;
 
 /// <summary>
-/// Keeps the trackers the services register (PLServiceManager) and passes each purchase on to every
+/// Keeps the trackers the services register (PLServiceManager), each once, and passes each purchase on to every
 /// revenue tracker.
 /// </summary>
 public class Analytics : MonoSingleInstance<Analytics>
 {
-    List<IEventTracking> _TrackingList = new List<IEventTracking>();
-    List<IRevenueTracking> _RevenueList = new List<IRevenueTracking>();
+    HashSet<IEventTracking> _TrackingList = new HashSet<IEventTracking>();
+    HashSet<IRevenueTracking> _RevenueList = new HashSet<IRevenueTracking>();
 
     public void AddRevenue(IRevenueTracking tracking)
     {
@@ -25,7 +25,7 @@ public class Analytics : MonoSingleInstance<Analytics>
 
     public void trackRevenueEvent(string payKey)
     {
-        for (int i = 0; i < _RevenueList.Count; ++i)
-            _RevenueList[i].trackRevenueEvent(payKey);
+        foreach (IRevenueTracking tracking in _RevenueList)
+            tracking.trackRevenueEvent(payKey);
     }
 }

@@ -272,7 +272,7 @@ namespace GameServer
         // is refused, or for a carrier receipt (issued by payment_start) counts as cancelled.
         public readonly Dictionary<string, string> Receipts = new Dictionary<string, string>();
         readonly Dictionary<string, int[]> products = new Dictionary<string, int[]>
-            { ["jewel100"] = new[] { 6003 }, ["KNT03"] = new[] { 6003 }, ["package_starter"] = new[] { 4001, 4002 } };
+            { ["jewel100"] = new[] { 6003 }, ["KNT03"] = new[] { 6003 }, ["starter30"] = new[] { 4001, 4002 } };
         readonly Dictionary<string, string[]> issued = new Dictionary<string, string[]>(); // receipt -> user_no, start date
         readonly HashSet<string> delivered = new HashSet<string>();
 

@@ -80,7 +80,7 @@ public class BillingTests : DataTestBase, IDisposable
         Assert.True(PLServiceManager.StoreInstance.IsInit);
         foreach (string key in new[] { "jewel100", "KNT03" })
             Assert.Equal("1.1 1.10 EUR EUR", data.getPaymentPrice(key) + " " + data.getPaymentPriceString(key) + " " + data.getPaymentCurrency(key));
-        Assert.Equal("$0.99", data.getPaymentPriceString("garnet_100"));
+        Assert.Equal("$0.99", data.getPaymentPriceString("jewel15"));
     }
 
     [Fact]
@@ -143,9 +143,9 @@ public class BillingTests : DataTestBase, IDisposable
     {
         GameServer.Server server = Login();
         OpenIAB.Prices["jewel100"] = "0.99 USD";
-        OpenIAB.Prices["package_starter"] = "4.99 USD";
+        OpenIAB.Prices["starter30"] = "4.99 USD";
         PLServiceManager.StoreInstance.init((ok, message) => { });
-        foreach (string sku in new[] { "jewel100", "package_starter" })
+        foreach (string sku in new[] { "jewel100", "starter30" })
         {
             Pays(server, sku, sku + "-r");
             PLServiceManager.StoreInstance.purchaseItem(sku, null, (paid, purchase) => { });
@@ -160,7 +160,7 @@ public class BillingTests : DataTestBase, IDisposable
         Click("Popup_Message/OkBtn");
         Assert.Equal("100 Jewels", Player.Find("Popup_ShopBuyResult/NameLabel").GetComponent<UILabel>().text);
         Until(() => PopupInstance<Popup_Message>.IsActive);
-        Assert.EndsWith("package_starter. It will be delivered now.", Message);
+        Assert.EndsWith("starter30. It will be delivered now.", Message);
         Click("Popup_Message/OkBtn");
         Assert.Equal(Text("ItemGetMail"), Player.Find("Popup_ItemGet/TitleLabel").GetComponent<UILabel>().text);
         Until(() => PopupInstance<Popup_Message>.IsActive);

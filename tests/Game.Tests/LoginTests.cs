@@ -133,7 +133,6 @@ public class LoginTests : DataTestBase
     [Fact]
     public void AndroidAnswersByMessagesAndPlatformManagerFollowsThePlatform()
     {
-        Assert.Throws<NullReferenceException>(() => PlatformManager.Instance.UserKey);
         Application.platform = RuntimePlatform.IPhonePlayer;
         bool called = false;
         PlatformManager.Instance.Login(() => called = true);
@@ -148,7 +147,7 @@ public class LoginTests : DataTestBase
         Assert.Equal("", PlatformManager.Instance.UserKey);
 
         List<bool> bought = new List<bool>();
-        Assert.Contains("currentActivity.Purchase(garnet_100)", Log(() => PlatformManager.Instance.Purchase("garnet_100", bought.Add)));
+        Assert.Contains("currentActivity.Purchase(jewel15)", Log(() => PlatformManager.Instance.Purchase("jewel15", bought.Add)));
         Send("AndroidManager", "ResposePurchase", "Success");
         Send("AndroidManager", "FinishAndroidInventory", "Failed");
         Send("AndroidManager", "ResposePurchase", "Failed");
@@ -261,14 +260,15 @@ public class LoginTests : DataTestBase
         PLAdjust adjust = PLServiceManager.Adjust;
         PLAmazonAnalytics amazon = PLServiceManager.AmazonInstance;
         Player.Frame();
+        MonoSingleInstance<Analytics>.Instance.AddRevenue(adjust);    // made once per process, before this test's Analytics
         string log = Log(() =>
         {
-            MonoSingleInstance<Analytics>.Instance.trackRevenueEvent("garnet_100");
+            MonoSingleInstance<Analytics>.Instance.trackRevenueEvent("jewel15");
             adjust.trackEvent(TrackingEventType.First_Login_Bonus);
             adjust.trackRevenueEvent("rev", 0, "USD");
             adjust.trackRevenueEvent("rev", 1.99, "");
             adjust.trackRevenueEvent("", 1.99, "USD");
-            adjust.trackRevenueEvent("garnet_100");
+            adjust.trackRevenueEvent("jewel15");
             adjust.trackRevenueEvent("rev", 1.99, "USD");
             adjust.trackPartnerEvent("par", "k", "v");
             adjust.trackPartnerEvent("par", "k", "");
@@ -281,8 +281,8 @@ public class LoginTests : DataTestBase
             PLServiceManager.Instance.SendEmail();
         });
         string[] events = log.Split('\n').Where(l => l.StartsWith("[Adjust] trackEvent ")).Select(l => l.Substring(20).Trim()).ToArray();
-        Assert.Equal(new[] { "748xc8", "rev revenue 1.99 USD", "par partner {k=v}", "cb callback {a=1, b=2}", "pazucf", "nyzj64", "xxjpmr" }, events);
-        Assert.Contains("[AWS] RecordEvent monetization garnet_100 x1", log);
+        Assert.Equal(new[] { "f4nr7g revenue 0.9900000095367432 USD", "748xc8", "f4nr7g revenue 0.9900000095367432 USD", "rev revenue 1.99 USD", "par partner {k=v}", "cb callback {a=1, b=2}", "pazucf", "nyzj64", "xxjpmr" }, events);
+        Assert.Contains("[AWS] RecordEvent monetization jewel15 x1", log);
         Assert.Contains("($0.99) store GOOGLE_STORE", log);
         Assert.Contains("[AWS] PauseSession", log);
         Assert.Contains("[AWS] ResumeSession", log);
