@@ -56,6 +56,7 @@ namespace GameServer
             Apis["game_user/user_drop_immediate.php"] = Drop;
             Apis["game_user/user_platform_link.php"] = Link;
             Apis["game_shop/item_sell_shop.php"] = SellItem;
+            Apis["game_shop/item_buy_shop.php"] = BuyItem;
             Files["banner/summon_1.png"] = Png(64, 20);
             Files["banner/summon_2.png"] = Png(64, 20);
             Apis["game_payment/payment_start.php"] = PaymentStart;
@@ -228,6 +229,26 @@ namespace GameServer
 
         // The server's own sell prices by item number (equipment: its rarity x 100).
         static readonly Dictionary<int, int> SellPrices = new Dictionary<int, int> { [2001] = 300, [2002] = 100, [2003] = 400, [3001] = 50, [3002] = 120 };
+
+        // The server's own shop prices by item number: the currency and the price of one.
+        static readonly Dictionary<int, (string, int)> BuyPrices = new Dictionary<int, (string, int)> { [6002] = ("garnet", 50) };
+
+        // item_no bought item_count times with its currency, into the mail; the reply carries the currency and the bag.
+        JsonObject BuyItem(Dictionary<string, string> form)
+        {
+            Account account = Accounts.FirstOrDefault(a => a.UserData["user_no"].ToString() == Field(form, "user_no"));
+            (string, int) price;
+            int no, count;
+            if (account == null || !int.TryParse(Field(form, "item_no"), out no) || !BuyPrices.TryGetValue(no, out price)
+                || !int.TryParse(Field(form, "item_count"), out count) || count <= 0)
+                return Error("error_item");
+            int left = (int)account.UserData[price.Item1] - price.Item2 * count;
+            if (left < 0)
+                return Error("not_enough_" + price.Item1);
+            account.UserData[price.Item1] = left;
+            account.Bag["mail_get"].AsArray().Add(new JsonObject { ["no"] = no, ["count"] = count });
+            return new JsonObject { ["user_data"] = new JsonObject { [price.Item1] = left }, ["bag"] = account.Bag.DeepClone() };
+        }
 
         // item_multi_sell ({item no: amount}) sells materials, else item_no (a JSON list of equipment tags) the
         // equipment; all or nothing. The reply carries the gold and the bag.

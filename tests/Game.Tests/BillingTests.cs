@@ -19,8 +19,7 @@ public class BillingTests : DataTestBase, IDisposable
         SingleInstance<ClientDataManager>.Instance.Destroy();
         PLServiceManager.Instance.Destroy();
         // The game makes its services once per process; a fresh world has a fresh Analytics to tell Adjust about.
-        if (!Log(() => _ = PLServiceManager.Adjust).Contains("pladjust start"))
-            MonoSingleInstance<Analytics>.Instance.AddRevenue(PLServiceManager.Adjust);
+        MonoSingleInstance<Analytics>.Instance.AddRevenue(PLServiceManager.Adjust);
         _ = PLServiceManager.AmazonInstance;
         Player.Frame();
         Billing = new GameObject("InAppBilling").AddComponent<InAppBilling>();
@@ -102,10 +101,9 @@ public class BillingTests : DataTestBase, IDisposable
     public void MoneyPurchasesStartThenGoToTheStoreAndPaidOnesCompleteTrackedAndConsumed()
     {
         GameServer.Server server = Login();
-        server.Apis["game_shop/item_buy_shop.php"] = form => new JsonObject { ["bought"] = form["item_no"] };
         Buy(Game.makeItem(6002));
         Until(() => Replies.Count == 1);
-        Assert.Equal("6002", Replies[0]["bought"].Value);
+        Assert.Equal(50, MonoSingleInstance<AccountManager>.Instance.Player.getResource(Item.ENUM_ITEM_BUY_TYPE.GARNET));
 
         Buy(Jewels);
         MessageShows(Text("PaymentCancelMessage"));
@@ -123,7 +121,7 @@ public class BillingTests : DataTestBase, IDisposable
         Assert.Contains("[AWS] RecordEvent monetization jewel100 x1 price 0.99", log);
         Assert.Contains("($0.99) store GOOGLE_STORE", log);
         Assert.Contains("[OpenIAB] consume jewel100", log);
-        Assert.Equal(2, MonoSingleInstance<AccountManager>.Instance.Player.Bag.MailGetObjs.Count);
+        Assert.Equal(3, MonoSingleInstance<AccountManager>.Instance.Player.Bag.MailGetObjs.Count);    // the ticket bought with garnets and the two paid jewel packs
         Assert.False(PopupInstance<Popup_Prevent>.IsActive);
 
         Buy(Jewels, 1);
