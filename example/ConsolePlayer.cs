@@ -68,6 +68,8 @@ public static class ConsolePlayer
                 target.SendMessage(parts[0], parts.Length > 1 ? parts[1] : null);
                 break;
             case "key":
+                if (arg != "escape")
+                    throw new ArgumentException("the only key is escape");
                 Player.HoldKey(KeyCode.Escape, true);
                 Player.Frame();
                 Player.HoldKey(KeyCode.Escape, false);

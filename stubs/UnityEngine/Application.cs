@@ -21,7 +21,7 @@ namespace UnityEngine
             }
         }
 
-        public static bool isQuitting { get; private set; }
+        public static bool isQuitting { get; internal set; }
 
         public static void OpenURL(string url)
         {

@@ -40,6 +40,7 @@ namespace UnityEngine
             Time.Restart();
             FrameCount = 0;
             Application.platform = RuntimePlatform.LinuxPlayer;
+            Application.isQuitting = false;
             Social.localUser = new Social.LocalUser();
         }
 

@@ -44,12 +44,6 @@ namespace UnityEngine
 
         public static void SetString(string key, string value) { Set(key, value); }
 
-        public static void DeleteKey(string key)
-        {
-            if (Values.Remove(key))
-                Save();
-        }
-
         public static void Save()
         {
             string json = JsonSerializer.Serialize(Values);

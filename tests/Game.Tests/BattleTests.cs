@@ -11,6 +11,7 @@ public class BattleTests
 
     static void Fresh()
     {
+        Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "battle-" + Guid.NewGuid()));
         Player.Reset();
         BattleDataManager.Instance.Destroy();
         CreateCharacterManager.Instance.Destroy();

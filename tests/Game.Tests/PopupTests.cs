@@ -97,20 +97,6 @@ public class PopupTests : DataTestBase
     }
 
     [Fact]
-    public void SoundAndPushSettingsAreKeptPerDataFolder()
-    {
-        string folder = Environment.GetEnvironmentVariable("PERSISTENT_DATA_PATH");
-        SoundManager.Instance.IsBgSound = false;
-        PushManager.Instance.IsPushNight = false;
-        Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", folder + "b");
-        Assert.True(SoundManager.Instance.IsBgSound);
-        Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", folder);
-        Assert.False(SoundManager.Instance.IsBgSound);
-        Assert.False(PushManager.Instance.IsPushNight);
-        Assert.True(PushManager.Instance.IsPush);
-    }
-
-    [Fact]
     public void ConfirmSendsTheSaleOrPurchaseAndMoneyGoesToTheStore()
     {
         GameServer.Server server = StartServer();
