@@ -10,14 +10,13 @@ using UnityEngine;
 public class SkeletonRenderer : MonoBehaviour
 {
     [SerializeField] string animations = "";
-    SpineCurrentIndex shader;
 
     public GameObject cachedGameObject { get { return gameObject; } }
 
     // The shader the skeleton is drawn with from the next frame on (normal, or grey while petrified).
     public void SetNextShaderIndex(SkeletonRenderer.SpineCurrentIndex index)
     {
-        shader = index;
+        Debug.Log("[Spine] " + name + " shader " + index);
     }
 
     internal List<SkeletonClip> Clips()

@@ -186,13 +186,13 @@ public class BattleTests
         CreatureBasicInfo user = Creature(300f, true), target = Creature(-100f, false);
         target.setBuffDebuffTimer(new EtcOption(4, 1f, 10f, 0f));
         Etc_Petrification petrify = Etc<Etc_Petrification>(user, 2, 1);
-        petrify.Excute();
+        Assert.Contains("shader Gray", Log(petrify.Excute));
         Assert.True(Has(target, Petrification));
         Assert.False(Has(target, BUFF_IMMUNITY_DAMAGE));
         Assert.False(Bdm.SetAddBuffDebuff(new EtcOption(1, 1f, 2f, 0f), target, user));
         Assert.False(Bdm.SetAddBuffDebuff(new EtcOption(22, 1f, 2f, 0f), target, user));
         // After its 3 seconds the stone lifts and the creature is knocked down.
-        Player.Wait(3.1f);
+        Assert.Contains("shader Normal", Log(() => Player.Wait(3.1f)));
         Assert.False(Has(target, Petrification));
         Assert.Equal("down", target.skeletonAnimation.state.GetAniName(0));
         Assert.True(Bdm.SetAddBuffDebuff(new EtcOption(22, 1f, 2f, 0f), target, user));

@@ -63,6 +63,7 @@ public class PopupTests : DataTestBase
     [Fact]
     public void BackKeyClosesTheTopPopupElseTheSceneDecides()
     {
+        Scene.ShowScene("IntroScene");
         Scene.ShowScene("LobbyScene");
         AndroidManager android = AndroidManager.Instance;
         PopupInstance<Popup_Message>.Show().setMessage("Hello");
@@ -73,9 +74,13 @@ public class PopupTests : DataTestBase
         PopupInstance<Popup_Prevent>.Hide();
         BackKey();
         Assert.False(PopupInstance<Popup_Message>.IsActive);
+        PopupInstance<Popup_CashValue>.Show();
+        Click("Popup_CashValue/PopupBg");    // its background closes it
+        Assert.False(PopupInstance<Popup_CashValue>.IsActive);
 
         BackKey();
         Assert.Equal("Quit the game?", Player.Find("Popup_Message/MessageLabel").GetComponent<UILabel>().text);
+        Assert.Equal("LobbyScene", Scene.FocusSceneName);
         Click("Popup_Message/CancelBtn");
 
         Scene.ShowScene("PlayGameScene");
