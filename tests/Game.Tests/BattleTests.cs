@@ -61,7 +61,9 @@ public class BattleTests
         new GameObject("SceneControl").AddComponent<SceneControl>();
         PlayGameManager pgm = new PlayGameManager();
         pgm.saveCharacterSoulGageCount = 5f;
+        pgm.useHealPotionCount = 2;
         string log = Log(() => pgm.ReadyPlayGame(BattleStageMode.GATE_DEFENSE, null));
+        Assert.Equal(0, pgm.useHealPotionCount);
         Assert.Contains("ShowScene PlayGameScene (loading screen 100)", log);
         Assert.Contains("[Battle] creatures set to battle finished", log);
         Assert.Equal(7, pgm.gateDefenseBattleStartNo);
@@ -165,9 +167,12 @@ public class BattleTests
         Assert.Equal(new[] { 5f, 5f, 3f }, new[] { passive.OptionRemainDuration, gold.OptionRemainDuration, near.EtcOptionOrderList[3].OptionRemainDuration });
         Player.Frame();
         Assert.False(Has(near, BUFF_INCREASE_ATT));
+        Assert.Equal(5f, passive.OptionRemainDuration);
 
+        CreatureBasicInfo off = Creature(-200f, false);
+        off.gameObject.SetActive(false);
         Etc<Etc_DOT_DAMAGE>(user, 3, 2).Excute();
-        Assert.Equal(new[] { 5000, 5000, 10000 }, new[] { near.battleOrigin.hp, far.battleOrigin.hp, user.battleOrigin.hp });
+        Assert.Equal(new[] { 5000, 5000, 10000, 10000 }, new[] { near.battleOrigin.hp, far.battleOrigin.hp, user.battleOrigin.hp, off.battleOrigin.hp });
 
         CountTargets counter = Etc<CountTargets>(user, 1, 2);
         counter.FindTarget();
