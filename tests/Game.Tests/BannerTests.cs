@@ -46,6 +46,9 @@ public class BannerTests : DataTestBase
             Log(() => script.gameObject.SendMessage("OnClick")));
         BannerNotice notice = new BannerNotice(J("{'image_name': 'http://127.0.0.1/notice_7.png', 'no': '7', 'link_type': 0}"));
         Assert.Contains("startWebView(WebViewObject, http://127.0.0.1:8080/notice/view.php?no=7, null, TITLE_BAR_01)", Log(notice.OnClick));
+        Game.GameLanguage = "kr";
+        Assert.Contains("http://127.0.0.1:8080/notice/kr/view.php?no=7", Log(notice.OnClick));
+        Game.GameLanguage = "en";
         Assert.Equal("", Log(new BannerPackage(J("[7, 2, [2], 'p.png', 0, 1, 0, 0, 0]"), 12).OnClick));
     }
 
@@ -58,8 +61,7 @@ public class BannerTests : DataTestBase
         const string Package = "[7, 2, [2, 3], 'p.png', 0, 1, 0, 0, 0]";
         BannerPackage package = new BannerPackage(J(Package), 12);
         Assert.Equal(4.99f, package.PayPrice(0));
-        player.PackageBannerBuyCountDic["7-0"] = 2;
-        player.PackageBannerBuyCountDic["7-1"] = 2;
+        player.setJsonData(J("{'user_data': {'package_buy': {'7-0': 2, '7-1': 2}}}"));
         Assert.False(package.IsEnableView(Banner.ENUM_VIEW_TYPE.LOBBY));
         player.PackageBannerBuyCountDic["7-1"] = 1;
         Assert.True(new BannerPackage(J(Package), 12).IsEnableView(Banner.ENUM_VIEW_TYPE.LOBBY));

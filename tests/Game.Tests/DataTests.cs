@@ -181,6 +181,8 @@ public class DataTests : DataTestBase
         Giant giant = battle.TargetGiant;
         Assert.Equal(50000, battle.GiantNowHp);
         Assert.Equal(3600, battle.GiantRemainTime);
+        Player.Wait(1f);    // the server's clock runs on between replies
+        Assert.Equal(3599, battle.GiantRemainTime);
         battle.setBattleGiantData(J("{'giant_data': {'giant_time': 4600, 'giant_now_hp': 1234}}"));
         Assert.Same(giant, battle.TargetGiant);
         Assert.Equal(1234, battle.GiantNowHp);
@@ -188,7 +190,7 @@ public class DataTests : DataTestBase
         battle.setBattleGiantData(J("{'giant_data': {'giant_time': 900, 'creature_no': 4, 'giant_battle_point': 80}, 'd_count': 0}"));
         Assert.NotSame(giant, battle.TargetGiant);
         Assert.Equal(80, battle.GiantMaxHp);
-        Assert.Equal(-100, battle.GiantRemainTime);
+        Assert.Equal(-101, battle.GiantRemainTime);
         Assert.Equal(0, battle.GiantDailyTryCount);
     }
 }
