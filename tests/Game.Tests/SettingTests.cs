@@ -161,11 +161,16 @@ public class SettingTests : DataTestBase
     public void AccessTermsAreFetchedAndStoredOnceThenShownFromTheClient()
     {
         GameServer.Server server = StartServer();
+        var terms = server.Apis["gamedata/setting_access_terms.php"];
+        string sentDate = null;
+        server.Apis["gamedata/setting_access_terms.php"] = form => { sentDate = form["UpdateDate"]; return terms(form); };
         LoggedIn(1, 3);
         Open();
+        string heldDate = SingleInstance<ClientDataManager>.Instance.getAccessTermUpdateTime();
         ClickSetting("SettingObjs2/AccessTermBtn");
         Assert.False(PopupInstance<Popup_AccessTerms>.IsActive);
         Until(() => PopupInstance<Popup_AccessTerms>.IsActive);
+        Assert.Equal(heldDate, sentDate);
         SimpleJSON.JSONNode row = SingleInstance<DBManager>.Instance.getAccessTerm();
         Assert.Equal(server.AccessTerms, new[] { row[0].Value, row[1].Value, row[2].Value });
         Assert.Equal(server.AccessTerms[1] + "\n" + server.AccessTerms[2], LabelOf("Popup_AccessTerms/TermsLabel"));
