@@ -59,17 +59,8 @@ namespace UnityEngine
         {
             if (from is Transform)
                 return;
-            for (Type t = from.GetType(); t != null && t != typeof(Component); t = t.BaseType)
-            {
-                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                {
-                    // The game's serialized fields, and all the state of the outside code's stand-ins.
-                    bool outside = t.Assembly == typeof(Object).Assembly;
-                    if (f.IsInitOnly || f.IsNotSerialized || !(outside || f.IsPublic || f.IsDefined(typeof(SerializeField), true)))
-                        continue;
-                    f.SetValue(to, Remap(f.GetValue(from), map));
-                }
-            }
+            foreach (FieldInfo f in Resources.Serialized(from.GetType(), true))
+                f.SetValue(to, Remap(f.GetValue(from), map));
         }
 
         static object Remap(object value, Dictionary<Object, Object> map)
