@@ -7,7 +7,7 @@ using SimpleJSON;
 public class AccountManager : MonoSingleInstance<AccountManager>
 {
     /// <summary>
-    /// The logged-in player; null before the first login.
+    /// The logged-in player; null before the first login and after a log out.
     /// </summary>
     public User Player { get; set; }
 

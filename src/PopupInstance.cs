@@ -4,7 +4,8 @@ using UnityEngine;
 
 /// <summary>
 /// Base of every popup. Each popup type has one instance, loaded from the view _PopupName on the first
-/// Show and kept; the subclass's static constructor sets the view name and the options.
+/// Show and kept until the session ends (Scene.LogOut); the subclass's static constructor sets the
+/// view name and the options.
 /// _IsBg dims what is beneath, _IsBgExit closes the popup on a tap on that background, and
 /// _IsPreventTouch lays a collider over the screen so touches do not reach what is beneath.
 /// </summary>
@@ -37,6 +38,7 @@ public class PopupInstance<T> : Common_Init where T : PopupInstance<T>
             GameObject go = (GameObject)Instantiate(Resources.Load(_PopupName));
             _Instance = go.GetComponent<T>();
             _Instance.setTouchBg();
+            SingleInstance<PopupManager>.Instance.Loaded(_Instance);
         }
         _Instance.cachedGameObject.SetActive(true);
         SingleInstance<PopupManager>.Instance.Focus(_Instance, _Instance.onClickExit, _Instance.onUpdate);

@@ -16,6 +16,7 @@ public class PopupManager : SingleInstance<PopupManager>
     }
 
     List<FocusPopup> FocusList = new List<FocusPopup>();
+    List<Common_Init> LoadedList = new List<Common_Init>();
 
     /// <summary>
     /// The size of the UI root in UI units (NGUI's fixed-height root).
@@ -81,6 +82,24 @@ public class PopupManager : SingleInstance<PopupManager>
                 f.Popup.cachedGameObject.SetActive(false);
         FocusList.Clear();
         UpdateUI();
+    }
+
+    internal void Loaded(Common_Init popup)
+    {
+        LoadedList.Add(popup);
+    }
+
+    /// <summary>
+    /// The session ends (a scene reload in Unity): every popup loaded so far goes, so the next Show
+    /// loads it anew.
+    /// </summary>
+    internal void DestroyAll()
+    {
+        HideAll();
+        foreach (Common_Init popup in LoadedList)
+            if (popup != null)
+                UnityEngine.Object.Destroy(popup.cachedGameObject);
+        LoadedList.Clear();
     }
 
     void UpdateUI()

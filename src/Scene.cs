@@ -71,13 +71,14 @@ public class Scene
     }
 
     /// <summary>
-    /// Ends the session: every popup and scene closes and the intro starts again. With IsForget the
+    /// Ends the session: every popup and scene goes, with the logged-in player, and the intro starts again. With IsForget the
     /// saved login is dropped too (signed out of its platform), so the intro asks how to log in.
     /// </summary>
     public static void LogOut(bool IsForget)
     {
         Debug.Log("[Scene] LogOut" + (IsForget ? ", saved login forgotten" : ""));
-        SingleInstance<PopupManager>.Instance.HideAll();
+        SingleInstance<PopupManager>.Instance.DestroyAll();
+        MonoSingleInstance<AccountManager>.Instance.Player = null;
         if (IsForget)
         {
             switch (SingleInstance<GameManager>.Instance.LoginType)

@@ -281,6 +281,9 @@ public class SettingTests : DataTestBase
         Click("Popup_Message/OkBtn");
         Assert.Equal(L.ANDROID, Game.LoginType);
         Assert.Equal("IntroScene", Scene.FocusSceneName);
+        Assert.Null(MonoSingleInstance<AccountManager>.Instance.Player);
+        Login("gpg-code-bob", L.ANDROID);
+        Assert.Equal("UC00000001", Open().UniqueCodeLabel.text);
         server.Stop();
     }
 }
