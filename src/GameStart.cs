@@ -38,6 +38,7 @@ public class GameStart : MonoBehaviour
         PLServiceManager.Init(() =>
         {
             PlatformManager platform = MonoSingleInstance<PlatformManager>.Instance;
+            PLServiceManager.InitInAppProduct();
             Scene.ShowScene("IntroScene");
         });
     }

@@ -557,13 +557,6 @@ public class InAppBilling : Common_Init
 
 	private void ResponseCompleteBilling_Ximpay(SimpleJSON.JSONNode data)
 	{
-		// Revenue is recorded before the status is read, so it is tracked for every status,
-		// including cancel.
-		PLServiceManager.Adjust.trackRevenueEvent(JpManager.Instance.getBillingToken(_PayKey),
-			SingleInstance<ClientDataManager>.Instance.getPaymentPrice (_PayKey), SingleInstance<ClientDataManager>.Instance.getPaymentCurrency (_PayKey));
-		PLServiceManager.AmazonInstance.RecordPayment(SingleInstance<ClientDataManager>.Instance.getPaymentPrice(_PayKey), 
-			_PayKey, SingleInstance<ClientDataManager>.Instance.getPaymentPriceString(_PayKey), SingleInstance<GameManager>.Instance.GameStore.ToString(), SingleInstance<ClientDataManager>.Instance.getPaymentCurrency(_PayKey));
-
 		if (PopupInstance<Popup_Loading>.IsActive)
 		{
 			PopupInstance<Popup_Loading>.Hide();
@@ -581,6 +574,11 @@ public class InAppBilling : Common_Init
 				case -1:
 				case -2:
 					{
+						// Revenue is tracked only for the statuses that complete the payment.
+						PLServiceManager.Adjust.trackRevenueEvent(JpManager.Instance.getBillingToken(_PayKey),
+							SingleInstance<ClientDataManager>.Instance.getPaymentPrice (_PayKey), SingleInstance<ClientDataManager>.Instance.getPaymentCurrency (_PayKey));
+						PLServiceManager.AmazonInstance.RecordPayment(SingleInstance<ClientDataManager>.Instance.getPaymentPrice(_PayKey), 
+							_PayKey, SingleInstance<ClientDataManager>.Instance.getPaymentPriceString(_PayKey), SingleInstance<GameManager>.Instance.GameStore.ToString(), SingleInstance<ClientDataManager>.Instance.getPaymentCurrency(_PayKey));
 						if (_PayCallback != null )
 						{
 							_PayCallback(data);

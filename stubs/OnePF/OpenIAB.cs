@@ -1,6 +1,6 @@
 // Stand-in for OpenIAB's OpenIAB (outside code, a store billing service that cannot run here): the store's products
-// with their prices (Prices, a stand-in setting: sku -> "0.99 USD"), what the player owns, and a log line for what the
-// store would do. A purchase answers unpaid (failed) unless a test's own StandInRecordPaid has recorded that the player
+// with their prices (Prices, a stand-in setting read once from STANDIN_STORE_PRICES, e.g. "jewel100=1.10 EUR;starter30=5.49
+// EUR"; unset: the store sells nothing), what the player owns, and a log line for what the store would do. A purchase answers unpaid (failed) unless a test's own StandInRecordPaid has recorded that the player
 // pays for it; a paid purchase is owned until consumed. Each call answers at once.
 using System;
 using System.Collections.Generic;
@@ -11,7 +11,8 @@ namespace OnePF
 {
     public static class OpenIAB
     {
-        public static readonly Dictionary<string, string> Prices = new Dictionary<string, string>();
+        public static readonly Dictionary<string, string> Prices = (Environment.GetEnvironmentVariable("STANDIN_STORE_PRICES") ?? "")
+            .Split(';', StringSplitOptions.RemoveEmptyEntries).Select(p => p.Split('=', 2)).ToDictionary(p => p[0].Trim(), p => p[1].Trim());
         public static bool BillingSupported = true;
 
         static readonly Dictionary<string, string> mapped = new Dictionary<string, string>();

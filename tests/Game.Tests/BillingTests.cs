@@ -64,6 +64,7 @@ public class BillingTests : DataTestBase, IDisposable
     [Fact]
     public void StorePricesReachTheClientDataForAppStoresAndAFailedInitIsRetried()
     {
+        ProductsNotInit();
         ClientDataManager data = SingleInstance<ClientDataManager>.Instance;
         OpenIAB.Prices["jewel100"] = "1.10 EUR";
         Game.GameStore = GameManager.ENUM_STORE_PLATFORM.ONE_STORE;
@@ -194,9 +195,9 @@ public class BillingTests : DataTestBase, IDisposable
         Assert.DoesNotContain("PaymentXimpay", Log(() => { Buy(Jewels); Until(() => Replies.Count == 2); }));
 
         Buy(Jewels);
-        Player.Pause(true);
-        Player.Pause(false);
-        MessageShows(Text("PaymentCancelMessage"));
+        log = Log(() => { Player.Pause(true); Player.Pause(false); MessageShows(Text("PaymentCancelMessage")); });
+        Assert.DoesNotContain("[Adjust] trackEvent", log);
+        Assert.DoesNotContain("[AWS] RecordEvent monetization", log);
         server.Stop();
     }
 

@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
 using SimpleJSON;
 using UnityEngine;
@@ -22,6 +23,12 @@ public class DataTestBase : IDisposable
     }
 
     public void Dispose() { Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", oldPath); }
+
+    // The game inits the store products once per process; a test that needs a fresh init clears that.
+    protected static void ProductsNotInit()
+    {
+        typeof(PLServiceManager).GetField("IsProductInit", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+    }
 
     protected static JSONNode J(string json) { return JSON.Parse(json.Replace('\'', '"')); }
 

@@ -32,8 +32,8 @@ public class LoginTests : DataTestBase
     public void StartOffersTheSwitchOnAFirstRunAndLogsASavedGuestIn()
     {
         GameServer.Server server = StartServer();
-        Player.Boot();
-        Player.Frame();
+        ProductsNotInit();
+        Assert.Contains("InAppBilling Init Success", Log(() => { Player.Boot(); Player.Frame(); }));
         Assert.Equal(Text("UserPlatformMessage"), Message);
         Click("Popup_Message/CancelBtn");
         Assert.False(PopupInstance<Popup_Message>.IsActive);
