@@ -146,9 +146,8 @@ public class Arena
     {
         get
         {
-            // Uses the base daily count without AddCount. It reads the static directly, so until
-            // MaxInCount has been read once, this returns false.
-            return UserArenaCount < ArenaDailyCount;
+            // Entries are free while the daily limit (with AddCount) is not used up.
+            return UserArenaCount < MaxInCount;
         }
     }
 

@@ -6,8 +6,9 @@ using SimpleJSON;
 
 /// <summary>
 /// A creature on the battle field: its HP, the buffs and debuffs on it in the order they came, and
-/// the statuses that block it. Each frame the options count down; one that runs out is dropped and
-/// finished through its ExcuteEtc.
+/// the statuses that block it. An option with an ExcuteEtc shows its effect object on the creature
+/// while it lasts. Each frame the options count down; one that runs out is dropped and finished
+/// through its ExcuteEtc.
 /// </summary>
 public class CreatureBasic : Common_Cached
 {
@@ -18,6 +19,7 @@ public class CreatureBasic : Common_Cached
     BattleOrigin _battleOrigin = new BattleOrigin();
     List<EtcOption> _etcOptionOrderList = new List<EtcOption>();
     List<UnableStatus> unableStatusList = new List<UnableStatus>();
+    Dictionary<EtcOption, EtcEffectObject> _etcEffectDic = new Dictionary<EtcOption, EtcEffectObject>();
     bool isSilent;
 
     public BattleOrigin battleOrigin { get { return _battleOrigin; } }
@@ -36,6 +38,7 @@ public class CreatureBasic : Common_Cached
             _etcOptionOrderList.Remove(option);
             if (option.eExcuteEtc != null)
             {
+                removeEtcEffect(option);
                 option.eExcuteEtc.EffectFinish(this);
                 option.eExcuteEtc.ExcuteFinish(this);
             }
@@ -64,12 +67,38 @@ public class CreatureBasic : Common_Cached
     {
         option.OptionRemainDuration = option.OptionDuration;
         if (!_etcOptionOrderList.Contains(option))
+        {
             _etcOptionOrderList.Add(option);
+            if (option.eExcuteEtc != null)
+                setEtcEffect(option);
+        }
     }
 
     public void setRemoveEtcOption(ENUM_ETC_OPTION option)
     {
+        foreach (EtcOption o in _etcOptionOrderList.FindAll(o => o.OptionType == option))
+            removeEtcEffect(o);
         _etcOptionOrderList.RemoveAll(o => o.OptionType == option);
+    }
+
+    // The option's effect object is shown on the creature and its effect starts.
+    void setEtcEffect(EtcOption option)
+    {
+        EtcEffectObject effect = SingleInstance<PrefabManager>.Instance.getEtcEffect(option.OptionType);
+        effect.cachedTransform.parent = cachedTransform;
+        effect.cachedTransform.localPosition = new Vector3(0f, 0f, 0f);
+        effect.cachedGameObject.SetActive(true);
+        _etcEffectDic[option] = effect;
+        option.eExcuteEtc.EffectStart(effect, this);
+    }
+
+    void removeEtcEffect(EtcOption option)
+    {
+        EtcEffectObject effect;
+        if (!_etcEffectDic.TryGetValue(option, out effect))
+            return;
+        _etcEffectDic.Remove(option);
+        SingleInstance<PrefabManager>.Instance.returnEtcEffect(effect);
     }
 
     // Knocked down: the "down" animation plays once.

@@ -5,7 +5,8 @@ using UnityEngine;
 using SimpleJSON;
 
 /// <summary>
-/// Battle objects made ahead of use: the effect objects of the etc options, kept hidden.
+/// Battle objects made ahead of use: the effect objects of the etc options, kept hidden until a
+/// creature takes one.
 /// </summary>
 public class PrefabManager : SingleInstance<PrefabManager>
 {
@@ -25,6 +26,32 @@ public class PrefabManager : SingleInstance<PrefabManager>
             go.SetActive(false);
             list.Add(go.AddComponent<EtcEffectObject>());
         }
+    }
+
+    /// <summary>
+    /// A hidden effect object for the option, made when none is free; the taker shows it.
+    /// </summary>
+    public EtcEffectObject getEtcEffect(ENUM_ETC_OPTION option)
+    {
+        InitEtcEffectDic(option, 0);
+        List<EtcEffectObject> list = etcEffectDic[option];
+        list.RemoveAll(e => e == null);
+        EtcEffectObject effect = list.Find(e => !e.cachedGameObject.activeSelf);
+        if (effect == null)
+        {
+            InitEtcEffectDic(option, list.Count + 1);
+            effect = list[list.Count - 1];
+        }
+        return effect;
+    }
+
+    /// <summary>
+    /// The effect object is hidden and free again.
+    /// </summary>
+    public void returnEtcEffect(EtcEffectObject effect)
+    {
+        effect.cachedGameObject.SetActive(false);
+        effect.cachedTransform.parent = null;
     }
 
     // The effect objects go with the manager.

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 using static ENUM_ETC_OPTION;
@@ -193,12 +194,16 @@ public class BattleTests
         Etc_Petrification petrify = Etc<Etc_Petrification>(user, 2, 1);
         Assert.Contains("shader Gray", Log(petrify.Excute));
         Assert.True(Has(target, Petrification));
+        EtcEffectObject effect = target.GetComponentInChildren<EtcEffectObject>();
+        Assert.Equal(new Vector3(0.7f, 0.7f, 1f), effect.cachedTransform.localScale);
+        Assert.True((bool)typeof(CreatureBasic).GetField("isSilent", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target));
         Assert.False(Has(target, BUFF_IMMUNITY_DAMAGE));
         Assert.False(Bdm.SetAddBuffDebuff(new EtcOption(1, 1f, 2f, 0f), target, user));
         Assert.False(Bdm.SetAddBuffDebuff(new EtcOption(22, 1f, 2f, 0f), target, user));
         // After its 3 seconds the stone lifts and the creature is knocked down.
         Assert.Contains("shader Normal", Log(() => Player.Wait(3.1f)));
         Assert.False(Has(target, Petrification));
+        Assert.False(effect.cachedGameObject.activeSelf);
         Assert.Equal("down", target.skeletonAnimation.state.GetAniName(0));
         Assert.True(Bdm.SetAddBuffDebuff(new EtcOption(22, 1f, 2f, 0f), target, user));
 

@@ -134,9 +134,11 @@ public class DataTests : DataTestBase
     [Fact]
     public void ArenaEntriesCostStaminaThenCashAndHistoryKnowsItsOpponents()
     {
+        // The daily count is loaded once per process; here it is not loaded yet.
+        typeof(Arena).GetField("ArenaDailyCount", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, int.MinValue);
         Arena arena = new Arena();
-        Assert.Equal(5, arena.MaxInCount);
         Assert.True(arena.IsEnableArena);
+        Assert.Equal(5, arena.MaxInCount);
         Assert.Equal(Item.ENUM_ITEM_BUY_TYPE.STAMINA, arena.ArenaStaminaData.StaminaType);
         Assert.Equal(2, arena.ArenaStaminaData.Price(25));
         arena.UserArenaCount = 5;
