@@ -154,13 +154,13 @@ public class Popup_Setting : Popup_UpDownAnimation<Popup_Setting>
 		UniqueCodeLabel.text = AccountManager.Instance.Player.UniqueCode;
 
 		// This needs at least six language buttons in the inspector, or it throws here during
-		// init.
+		// init. Only the languages whose string table ships (kr, en) are offered.
 		LangBtns[0].cachedGameObject.SetActive(true);
         LangBtns[1].cachedGameObject.SetActive(true);
-        LangBtns[2].cachedGameObject.SetActive(true);
-        LangBtns[3].cachedGameObject.SetActive(true);
-        LangBtns[4].cachedGameObject.SetActive(true);
-		LangBtns[5].cachedGameObject.SetActive(true);
+        LangBtns[2].cachedGameObject.SetActive(false);
+        LangBtns[3].cachedGameObject.SetActive(false);
+        LangBtns[4].cachedGameObject.SetActive(false);
+		LangBtns[5].cachedGameObject.SetActive(false);
         
         // Visible language buttons are laid out three per row, 290 apart across and 90 apart down.
         // For example, the fifth visible button (idx 4) sits at column 1, row 1, which is (0,

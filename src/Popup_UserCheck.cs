@@ -7,6 +7,8 @@ using SimpleJSON;
 /// </summary>
 public class Popup_UserCheck : Popup_UserAccount<Popup_UserCheck>
 {
+    public UILabel TitleLabel;
+
     static Popup_UserCheck()
     {
         _IsPreventTouch = true;
@@ -19,6 +21,7 @@ public class Popup_UserCheck : Popup_UserAccount<Popup_UserCheck>
     {
         // A platform account without a game yet gets a new one when it logs in.
         StringManager strings = SingleInstance<StringManager>.Instance;
+        TitleLabel.text = strings.getString("UserCheckTitle");
         setAccount(userInfo == null ? strings.getString("UserCheckNewMessage")
             : string.Format(strings.getString("UserCheckMessage"), userInfo[0].Value, userInfo[1].AsInt), confirmCallback, cancelCallback);
     }

@@ -41,6 +41,7 @@ public class UIBgManager : MonoSingleInstance<UIBgManager>
             BackGround Bg = BgList[BgList.Count - 1];
             sprite.atlas = Bg.Atlas;
             sprite.spriteName = Bg.SpriteName;
+            sprite.color = Color.white;
         }
         else
         {

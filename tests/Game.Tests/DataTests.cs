@@ -114,6 +114,7 @@ public class DataTests : DataTestBase
         };
         Func<string, string> text = SingleInstance<StringManager>.Instance.getString;
         popup = PopupInstance<Popup_Register>.Show();
+        Assert.False(popup.SuperObj.CheckSprite.gameObject.activeSelf);
         Assert.Equal(text("IntroAccessTermError"), register("player@mail.com", "password1", "password1", false));
         Assert.Equal(text("RegisterEmailError"), register("player-mail.com", "password1", "password1", true));
         Assert.Equal(text("RegisterIdError"), register("a@b.c", "password1", "password1", true));

@@ -9,17 +9,17 @@ public class LevelUpTests : DataTestBase
     [Fact]
     public void LevelUpShowsBothLevelsAndRewardsThenSoundFadeAndSlideUnderPreventAndClosesInARepeat()
     {
-        LoggedIn(1, 6).Level.Value = 7;
+        LoggedIn(1, 7).Level.Value = 8;
         Popup_UserLevelUp popup = PopupInstance<Popup_UserLevelUp>.Show();
-        Assert.Equal("Lv 6", popup.BeforeLevelLabel.text);
-        Assert.Equal("Lv 7", popup.NowLevelLabel.text);
-        Assert.Equal(new[] { "Giant Piece x5", "Equipment Summon Ticket" }, popup.NowRewards.Take(2).Select(c => c.NameLabel.text));
-        Assert.Equal("giant_piece", popup.NowRewards[0].ItemInfo.IconSprite.spriteName);
+        Assert.Equal("Lv 7", popup.BeforeLevelLabel.text);
+        Assert.Equal("Lv 8", popup.NowLevelLabel.text);
+        Assert.Equal(new[] { "Gold x2000", "Experience Ticket x3" }, popup.NowRewards.Take(2).Select(c => c.NameLabel.text));
+        Assert.Equal("item_gold", popup.NowRewards[0].ItemInfo.IconSprite.spriteName);
         Assert.False(popup.NowRewards[2].gameObject.activeSelf);
-        // Levels 8 and 9 have no rewards: only level 10 shows.
-        Assert.Equal(new[] { false, false, true }, popup.NextLevels.Select(c => c.gameObject.activeSelf));
-        Assert.Equal("Lv 10", popup.NextLevels[2].LevelLabel.text);
-        Assert.Equal(new[] { "bag_creature", "item_gold", "item_garnet" }, popup.NextLevels[2].Rewards.Select(r => r.IconSprite.spriteName));
+        // Level 11 has no rewards: only levels 9 and 10 show.
+        Assert.Equal(new[] { true, true, false }, popup.NextLevels.Select(c => c.gameObject.activeSelf));
+        Assert.Equal("Lv 10", popup.NextLevels[1].LevelLabel.text);
+        Assert.Equal(new[] { "bag_creature", "item_gold", "item_garnet" }, popup.NextLevels[1].Rewards.Select(r => r.IconSprite.spriteName));
 
         List<string> steps = new List<string>();
         for (int i = 0; i < 40; i++)
@@ -70,7 +70,7 @@ public class LevelUpTests : DataTestBase
             .Select(c => c.RewardBgObj.gameObject.activeSelf ? c.TargetLevelLabel.text.Substring(3) : "head"));
         System.Func<string, Cell_UserLevelUpReward> row = level => cells.Find(c => c.TargetLevelLabel.text == level);
         // ALL starts at the player's level's index: the header and level 2 are above.
-        Assert.Equal("4|5|6|7|10", rows());
+        Assert.Equal("4|5|6|7|8", rows());
         Assert.Equal(new[] { "bg_01", "bg_03", "bg_01", "bg_02", "bg_01" }, cells.Select(c => c.RewardBgObj.spriteName));
         Cell_UserLevelUpReward best = row("Lv 7"), mine = row("Lv 5");
         Assert.Equal(new Color(1f, 0.8156863f, 0f), best.TargetLevelLabel.color);
@@ -94,7 +94,7 @@ public class LevelUpTests : DataTestBase
             tabs.Add(rows());
             Click("Popup_UserLevelUpReward/SortTab/SelectBtn");
         }
-        Assert.Equal(new[] { "head|2|5|10", "head|3", "head|4|10", "head|5|7", "head|4", "head|3|6", "head|2|3|5|10", "head|6", "head|7", "4|5|6|7|10" }, tabs);
+        Assert.Equal(new[] { "head|2|5|9|10", "head|3|8", "head|4|10", "head|5|7", "head|4", "head|3|6|9", "head|2|3|5|8", "head|6", "head|7", "4|5|6|7|8" }, tabs);
         Click("Popup_UserLevelUpReward/SortTab/ListObj/Sort1");
         Assert.Equal("Rewards for every level up to Lv 10.", cells[0].DescriptionLabel.text);
         Click("Popup_UserLevelUpReward/CloseBtn");

@@ -24,6 +24,7 @@ public class NguiTests
         bgs.setBg(screen);
         Assert.Equal("bg_shop", screen.spriteName);
         Assert.Same(atlas, screen.atlas);
+        Assert.Equal(Color.white, screen.color);
 
         bgs.PushBg(lobby, new UIBgManager.BackGround(atlas, "bg_lobby_night"));
         bgs.setBg(screen);

@@ -60,8 +60,8 @@ public class SettingTests : DataTestBase
             new[] { popup.BgSoundCheckBtn, popup.EffectSoundCheckBtn, popup.VoiceCheckBtn, popup.VibrateCheckBtn, popup.PushCheckBtn, popup.PushNightCheckBtn, popup.GiantEffectBtn }.Select(b => b.IsEnable));
         Assert.False(popup.VoiceBtnLabel.gameObject.activeSelf);
         Assert.Equal(2, popup.CheckBtnGrid.maxPerLine);
-        Assert.True(popup.LangBtns.All(b => b.gameObject.activeSelf));
-        Assert.Equal(new Vector3(0f, -223f, 0f), popup.LangBtns[4].transform.localPosition);
+        Assert.Equal(new[] { true, true, false, false, false, false }, popup.LangBtns.Select(b => b.gameObject.activeSelf));
+        Assert.Equal(new Vector3(0f, -133f, 0f), popup.LangBtns[1].transform.localPosition);
 
         Assert.True(popup.OsBtn.isEnabled && popup.fbBtn.isEnabled && Shown("SettingObjs2/OsBtn") && Shown("SettingObjs2/fbBtn"));
         Assert.Equal(Text("SettingInfoAccountUnLink"), popup.fbLinkLabel.text);
