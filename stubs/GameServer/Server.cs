@@ -148,8 +148,11 @@ namespace GameServer
             };
             account.Bag = new JsonObject
             {
-                ["equips"] = new JsonArray(new JsonObject { ["tag"] = 1, ["no"] = 2001, ["upgrade"] = 0, ["main_option"] = 1, ["options"] = new JsonArray(new JsonArray("Attack", "+10")) }),
-                ["materials"] = new JsonArray(new JsonObject { ["no"] = 3001, ["count"] = 5 }),
+                ["equips"] = new JsonArray(
+                    new JsonObject { ["tag"] = 1, ["no"] = 2001, ["upgrade"] = 0, ["main_option"] = 1, ["options"] = new JsonArray(new JsonArray("Attack", "+10")) },
+                    new JsonObject { ["tag"] = 2, ["no"] = 2002, ["upgrade"] = 0, ["main_option"] = 1, ["options"] = new JsonArray(new JsonArray("Defense", "+5")) },
+                    new JsonObject { ["tag"] = 3, ["no"] = 2003, ["upgrade"] = 0, ["main_option"] = 1, ["options"] = new JsonArray(new JsonArray("Critical", "+3%")) }),
+                ["materials"] = new JsonArray(new JsonObject { ["no"] = 3001, ["count"] = 5 }, new JsonObject { ["no"] = 3002, ["count"] = 3 }),
                 ["mail_get"] = new JsonArray(), ["mail_etc"] = new JsonArray(),
             };
             Accounts.Add(account);

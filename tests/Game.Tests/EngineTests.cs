@@ -72,15 +72,21 @@ public class EngineTests
     }
 
     [Fact]
-    public void ExampleStartsPrintsTheTreeAndQuits()
+    public void ExampleStartsPrintsTheTreeReachesTheNthOfANameAndQuits()
     {
         Player.Reset();
-        new GameObject("Root").transform.parent = null;
+        GameObject root = new GameObject("Root");
+        foreach (string name in new[] { "first", "second" })
+        {
+            GameObject cell = new GameObject("Cell");
+            cell.transform.parent = root.transform;
+            cell.AddComponent<UILabel>().text = name;
+        }
         StringWriter output = new StringWriter();
         TextWriter oldOut = Console.Out;
         TextReader oldIn = Console.In;
         Console.SetOut(output);
-        Console.SetIn(new StringReader("tree\nquit\ntree\n"));
+        Console.SetIn(new StringReader("tree\ntree Root/Cell#2\nquit\ntree\n"));
         try
         {
             ConsolePlayer.Main(new string[0]);
@@ -91,7 +97,8 @@ public class EngineTests
             Console.SetIn(oldIn);
         }
         string text = output.ToString();
-        Assert.Contains("> tree\nRoot\nGameStart\n", text.Replace("\r", ""));
-        Assert.Equal(1, text.Split("> tree").Length - 1);
+        Assert.Contains("> tree\nRoot\n  Cell \"first\"\n  Cell \"second\"\nGameStart\n", text.Replace("\r", ""));
+        Assert.Contains("> tree Root/Cell#2\nCell \"second\"\n", text.Replace("\r", ""));
+        Assert.Equal(2, text.Split("> tree").Length - 1);
     }
 }
