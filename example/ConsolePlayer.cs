@@ -95,25 +95,9 @@ public static class ConsolePlayer
 
     static GameObject Object(string path)
     {
-        GameObject go = path == null ? null : path.Contains('#') ? Walk(path.Split('/')) : Player.Find(path);
+        GameObject go = path == null ? null : Player.Find(path);
         if (go == null)
             throw new ArgumentException("no active object " + path);
-        return go;
-    }
-
-    // Root/Child/...: a step Name#n takes the n-th active object of that name there, counting from 1.
-    static GameObject Walk(string[] steps)
-    {
-        GameObject[] level = Player.Roots.ToArray();
-        GameObject go = null;
-        foreach (string step in steps)
-        {
-            string[] s = step.Split('#');
-            go = level.Where(g => g.name == s[0] && g.activeSelf).Skip(s.Length > 1 ? int.Parse(s[1]) - 1 : 0).FirstOrDefault();
-            if (go == null)
-                return null;
-            level = Enumerable.Range(0, go.transform.childCount).Select(i => go.transform.GetChild(i).gameObject).ToArray();
-        }
         return go;
     }
 

@@ -71,8 +71,9 @@ public class Scene
     }
 
     /// <summary>
-    /// Ends the session: every popup and scene goes, with the logged-in player, and the intro starts again. With IsForget the
-    /// saved login is dropped too (signed out of its platform), so the intro asks how to log in.
+    /// Ends the session: every popup and scene goes, with the logged-in player, and the intro starts
+    /// again. With IsForget the saved login is dropped too (signed out of its platform), so the intro
+    /// asks how to log in.
     /// </summary>
     public static void LogOut(bool IsForget)
     {

@@ -1,7 +1,8 @@
 // Stand-in for OpenIAB's OpenIAB (outside code, a store billing service that cannot run here): the store's products
 // with their prices (Prices, a stand-in setting read once from STANDIN_STORE_PRICES, e.g. "jewel100=1.10 EUR;starter30=5.49
-// EUR"; unset: the store sells nothing), what the player owns, and a log line for what the store would do. A purchase answers unpaid (failed) unless a test's own StandInRecordPaid has recorded that the player
-// pays for it; a paid purchase is owned until consumed. Each call answers at once.
+// EUR"; unset: the store sells nothing), what the player owns, and a log line for what the store would do. A purchase
+// answers unpaid (failed) unless a test's own StandInRecordPaid has recorded that the player pays for it; a paid
+// purchase is owned until consumed. Each call answers at once.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -105,7 +105,8 @@ namespace UnityEngine
 
         public static IEnumerable<GameObject> Roots { get { return roots.ToArray(); } }
 
-        // An active object by path from a root ("Root/Child/Leaf"), or by name anywhere for a single name.
+        // An active object by path from a root ("Root/Child/Leaf"), or by name anywhere for a single name. A step
+        // below the root written Name#n is the n-th active child of that name, counting from 1.
         public static GameObject Find(string path)
         {
             string[] parts = path.Split('/');
@@ -117,7 +118,11 @@ namespace UnityEngine
                     continue;
                 Transform t = root.transform;
                 for (int i = 1; i < parts.Length && t != null; i++)
-                    t = t.children.FirstOrDefault(c => c.gameObject.name == parts[i] && c.gameObject.activeSelf);
+                {
+                    string[] step = parts[i].Split('#');
+                    t = t.children.Where(c => c.gameObject.name == step[0] && c.gameObject.activeSelf)
+                        .Skip(step.Length > 1 ? int.Parse(step[1]) - 1 : 0).FirstOrDefault();
+                }
                 if (t != null)
                     return t.gameObject;
             }
