@@ -56,6 +56,8 @@ public class BannerSummon
     public static void RequestBanner(List<BannerSummon> BannerList, System.Action Callback)
     {
         _Callback = Callback;
+        // A call while downloads are pending adds to the running queue and leaves the requests to it.
+        bool IsRequesting = RequestImageUrl.Count > 0;
         string Path = System.IO.Path.Combine(GameManager.ExternalAssetPath,"BannerSummon");
 
         if (!System.IO.Directory.Exists(Path))
@@ -97,15 +99,16 @@ public class BannerSummon
         {
             string _FilePath = CommonNew.StrBuilder1.AppendFormat("{0}/{1}", Path, BannerList[i].ImageName).ToString();
             // Files already present are not fetched again, even if the URL's content changed.
-            if (!File.Exists(_FilePath))
+            if (!File.Exists(_FilePath) && !RequestImageUrl.Contains(BannerList[i].ImageUrl))
             {
-                // The queue is static and never cleared here, so a call during pending downloads
-                // appends to it.
                 RequestImageUrl.Add(BannerList[i].ImageUrl);
             }
         }
 
-        RequestBannerImage();
+        if (!IsRequesting)
+        {
+            RequestBannerImage();
+        }
     }
 
     private static void RequestBannerImage()

@@ -323,11 +323,17 @@ public class Etc_DOT_DAMAGE : ExcuteEtc
         Debug.LogError("fire in the holl!");
         base.Excute();
 
-        for (int i = 0; i < Targets.Count; ++i)
+        _targets = Targets;
+
+        foreach (var item in _targets)
         {
-            // This flat 5000 HP loss comes on top of the base call, and the base Excute does
-            // nothing.
-            Targets[i].targetCreature.battleOrigin.hp -= 5000;
+            // The option lands by its rate and lasts its duration; while it lasts the target loses
+            // the option's value as a percent of 5000 every 0.5 seconds.
+            EtcOption option = _option.Clone();
+            if (SingleInstance<BattleDataManager>.Instance.SetAddBuffDebuff(option, item.targetCreature, UserCreature.GetCreatureBasic))
+            {
+                item.targetCreature.StartCoroutine(item.targetCreature.Dot_InvokeRepeat(0.5f, option, new AttackInfos { attackerCreature = UserCreature.GetCreatureBasic, damage = 5000 }, 5000));
+            }
         }
     }
 }

@@ -121,15 +121,14 @@ public class Popup_Equip : Popup_UpDownAnimation<Popup_Equip>
         popupScript.AddGlobalNavi(SingleInstance<StringManager>.Instance.getString("ITEM"), GlobalNavigation.ENUM_NAVI_TYPE.TEXT, true,
             Item.ENUM_ITEM_BUY_TYPE.GOLD, Item.ENUM_ITEM_BUY_TYPE.CASH, Item.ENUM_ITEM_BUY_TYPE.GARNET, Item.ENUM_ITEM_BUY_TYPE.STAMINA);
 
-        // While tutorial 5 runs, the popup opens on the armour crafting tab. Otherwise it opens on
-        // owned gear.
-        TabType = SingleInstance<TutorialManager>.Instance.IsRunningTutorial(5) ? ENUM_EQUIP_TAB_TYPE.MAKE_ARM_EQUIP :
-        ENUM_EQUIP_TAB_TYPE.MY_EQUIP;
-
         // The default tab applies only when no caller has already chosen a tab through
         // FirstSelectTab.
         if (FirstSelectTab == null)
         {
+            // While tutorial 5 runs, the popup opens on the armour crafting tab. Otherwise it opens
+            // on owned gear.
+            TabType = SingleInstance<TutorialManager>.Instance.IsRunningTutorial(5) ? ENUM_EQUIP_TAB_TYPE.MAKE_ARM_EQUIP :
+            ENUM_EQUIP_TAB_TYPE.MY_EQUIP;
             onClickTabTypeTab(EquipTabTypeTab.Tabs[(int)TabType]);
         }
 

@@ -56,7 +56,7 @@ public class Popup_Register : Popup_UpDownAnimation<Popup_Register>
 		ENUM_REGISTER_ERROR error = 0;
 		
 		if( !CheckObj.IsEnable )				error = ENUM_REGISTER_ERROR.ACCESS_TERM;
-		if( !Regex.IsMatch(IdInput.value, @"^[\w-\.-_]+@([\w-]+\.)+[\w-]+$") )	error = ENUM_REGISTER_ERROR.EMAILERROR;
+		if( !Regex.IsMatch(IdInput.value, @"^[\w\-\._]+@([\w-]+\.)+[\w-]+$") )	error = ENUM_REGISTER_ERROR.EMAILERROR;
 		if( IdInput.value.Length < 6 || !Regex.IsMatch(IdInput.value, "[0-9a-zA-Z]") )	error = ENUM_REGISTER_ERROR.IDERROR;
 		if( PwInput.value.Length < 8 )																	error = ENUM_REGISTER_ERROR.PWERROR1;
 		if( PwInput.value != Pw2Input.value )															error = ENUM_REGISTER_ERROR.PWERROR2;

@@ -690,7 +690,7 @@ public class Popup_Setting : Popup_UpDownAnimation<Popup_Setting>
 	void ResponseUserLink(SimpleJSON.JSONNode data)
 	{
 		JSONNode error = (data == null) ? null : data["error"];
-		if (error == null)
+		if (data != null && error == null)
 		{
 			SingleInstance<GameManager>.Instance.LoginType = SavedPlatform;
 			PopupInstance<Popup_Message>.Show().setMessage(SingleInstance<StringManager>.Instance.getString("SettingPlatformLinkSuccess"));
@@ -700,10 +700,14 @@ public class Popup_Setting : Popup_UpDownAnimation<Popup_Setting>
 		}
 		else
 		{
-			switch (error.Value)
+			switch (error == null ? null : error.Value)
 			{
 				case "already_link_account":
 					PopupInstance<Popup_Message>.Show().setMessage(SingleInstance<StringManager>.Instance.getString("SettingPlatformLinkError"));
+					break;
+				default:
+					CancelAlreadyLinkUser();
+					PopupInstance<Popup_Message>.Show().setMessage(SingleInstance<StringManager>.Instance.getString("UserPlatformFailMessage"));
 					break;
 			}
 		}

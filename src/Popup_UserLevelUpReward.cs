@@ -220,7 +220,7 @@ public class Popup_UserLevelUpReward : PopupInstance<Popup_UserLevelUpReward>
             case ENUN_REWARD_TYPE.ALL:
                 int index = UserLevelUpRewardList.FindIndex(target => target.Key == MonoSingleInstance<AccountManager>.Instance.Player.Level.Value);
                 if (index >= 0)
-                    FirstIndex = index;
+                    FirstIndex = index + 1;
                 break;
             default:
                 break;

@@ -27,7 +27,7 @@ namespace Selberix
             // Set the default client configuration
             PlayGamesPlatform.InitializeInstance(config);
             // Turn on logging for debug and feedback
-            PlayGamesPlatform.DebugLogEnabled = true;
+            PlayGamesPlatform.DebugLogEnabled = debugEnable;
             // Finally, activate the platform
             PlayGamesPlatform.Activate();
         }
@@ -78,6 +78,10 @@ namespace Selberix
         public void signOut(System.Action callback = null)
         {
                 PlayGamesPlatform.Instance.SignOut();
+                if (callback != null)
+                {
+                    callback();
+                }
         }
 
         /// <summary>

@@ -106,6 +106,10 @@ namespace Selberix
         {
             if (!isLoggedIn)
             {
+                if (callback != null)
+                {
+                    callback();
+                }
                 return;
             }
             _sucCallback = callback;
@@ -130,6 +134,11 @@ namespace Selberix
                 _email = String.Empty;
                 _photoUrl = String.Empty;
             }
+            if (_sucCallback != null)
+            {
+                _sucCallback();
+            }
+            _sucCallback = null;
         }
 
         public void onSignInResult(string result)

@@ -95,9 +95,17 @@ public class BannerTests : DataTestBase
         string cached = Saved("BannerSummon", "summon_1.png", new byte[1]);
         foreach (string name in new[] { "summon_1.png", "summon_2.png", "summon_9.png" })
             player.SummonBannerList.Add(new BannerSummon(J("{'b_n': 1, 'b_url': '" + server.Url + "banner/" + name + "'}")));
-        bool called = false;
-        BannerSummon.RequestBanner(player.SummonBannerList, () => called = true);
-        Until(() => called);
+        int called = 0;
+        string log = Log(() =>
+        {
+            BannerSummon.RequestBanner(player.SummonBannerList, () => called += 10);
+            // A second call while the downloads run joins them: each image once, one callback, its own.
+            BannerSummon.RequestBanner(player.SummonBannerList, () => called++);
+            Until(() => called > 0);
+            Player.Wait(1f);
+        });
+        Assert.Equal(1, called);
+        Assert.Single(log.Split('\n'), line => line.Contains("GET banner/summon_2.png"));
         Assert.False(File.Exists(stale) || File.Exists(stale + ".meta"));
         Assert.Single(File.ReadAllBytes(cached));
         Assert.Equal(server.Files["banner/summon_2.png"], File.ReadAllBytes(cached.Replace("summon_1", "summon_2")));

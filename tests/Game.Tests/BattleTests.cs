@@ -173,7 +173,16 @@ public class BattleTests
         CreatureBasicInfo off = Creature(-200f, false);
         off.gameObject.SetActive(false);
         Etc<Etc_DOT_DAMAGE>(user, 3, 2).Excute();
-        Assert.Equal(new[] { 5000, 5000, 10000, 10000 }, new[] { near.battleOrigin.hp, far.battleOrigin.hp, user.battleOrigin.hp, off.battleOrigin.hp });
+        Assert.True(Has(near, DEBUFF_DOT_FIRE) && Has(far, DEBUFF_DOT_FIRE));
+        Assert.Equal(10000, near.battleOrigin.hp);
+        // 10 % of 5000 every 0.5 seconds for the option's 5 seconds.
+        Player.Wait(1.25f);
+        Assert.Equal(new[] { 9000, 9000, 10000, 10000 }, new[] { near.battleOrigin.hp, far.battleOrigin.hp, user.battleOrigin.hp, off.battleOrigin.hp });
+        Player.Wait(5f);
+        int left = far.battleOrigin.hp;
+        Player.Wait(1f);
+        Assert.Equal(left, far.battleOrigin.hp);
+        Assert.InRange(left, 4500, 5500);
 
         CountTargets counter = Etc<CountTargets>(user, 1, 2);
         counter.FindTarget();

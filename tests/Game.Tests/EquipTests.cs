@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
@@ -66,8 +67,11 @@ public class EquipTests : DataTestBase
         Assert.Equal("Iron Ore", Text("Popup_Equip/MaterialListView/ultimateScroll/Cell_PopupEquipMaterialInfo0/nameLabel"));
 
         popup.FirstSelectTab = popup.EquipArmMakeTab;
+        PopupInstance<Popup_Equip>.Show();
         Assert.Equal(new[] { false, true, false }, views());
         Assert.Equal("Iron Armor", Text("Popup_Equip/EquipMakeObj/MakeGrid/Cell_EquipMakeItem0"));
+        // A refresh (updatePopup) goes to the shown tab.
+        Assert.Equal("MAKE_ARM_EQUIP", typeof(Popup_Equip).GetField("TabType", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(popup).ToString());
 
         Click("Popup_Equip/GlobalNavigation/BackBtn");
         Assert.False(PopupInstance<Popup_Equip>.IsActive);

@@ -69,15 +69,16 @@ public class LevelUpTests : DataTestBase
         System.Func<string> rows = () => string.Join("|", cells.Where(c => c.gameObject.activeSelf)
             .Select(c => c.RewardBgObj.gameObject.activeSelf ? c.TargetLevelLabel.text.Substring(3) : "head"));
         System.Func<string, Cell_UserLevelUpReward> row = level => cells.Find(c => c.TargetLevelLabel.text == level);
-        // ALL starts at the player's level's index: the header and level 2 are above.
-        Assert.Equal("4|5|6|7|8", rows());
-        Assert.Equal(new[] { "bg_01", "bg_03", "bg_01", "bg_02", "bg_01" }, cells.Select(c => c.RewardBgObj.spriteName));
+        // ALL starts at the player's level: the header and levels 2 to 4 are above.
+        Assert.Equal("5|6|7|8|9", rows());
+        Assert.Equal(new[] { "bg_03", "bg_01", "bg_02", "bg_01", "bg_01" }, cells.Select(c => c.RewardBgObj.spriteName));
         Cell_UserLevelUpReward best = row("Lv 7"), mine = row("Lv 5");
         Assert.Equal(new Color(1f, 0.8156863f, 0f), best.TargetLevelLabel.color);
         Assert.Equal(UILabel.Effect.Outline, best.TargetLevelLabel.effectStyle);
         Assert.True(best.SpecialEffectSprites[1].gameObject.activeSelf);
         Assert.Equal(UILabel.Effect.None, mine.TargetLevelLabel.effectStyle);
         Assert.False(mine.SpecialEffectSprites[0].gameObject.activeSelf);
+        popup.Scroll.gameObject.SendMessage("OnScroll", 1f);
         Cell_UserLevelUpReward four = row("Lv 4");
         Assert.Equal(new[] { "Bag Extension", "Golden Slime" }, four.RewardLabels.Take(2).Select(l => l.text));
         Assert.Equal("bag_equip", four.Rewards[0].IconSprite.spriteName);
@@ -94,7 +95,7 @@ public class LevelUpTests : DataTestBase
             tabs.Add(rows());
             Click("Popup_UserLevelUpReward/SortTab/SelectBtn");
         }
-        Assert.Equal(new[] { "head|2|5|9|10", "head|3|8", "head|4|10", "head|5|7", "head|4", "head|3|6|9", "head|2|3|5|8", "head|6", "head|7", "4|5|6|7|8" }, tabs);
+        Assert.Equal(new[] { "head|2|5|9|10", "head|3|8", "head|4|10", "head|5|7", "head|4", "head|3|6|9", "head|2|3|5|8", "head|6", "head|7", "5|6|7|8|9" }, tabs);
         Click("Popup_UserLevelUpReward/SortTab/ListObj/Sort1");
         Assert.Equal("Rewards for every level up to Lv 10.", cells[0].DescriptionLabel.text);
         Click("Popup_UserLevelUpReward/CloseBtn");
