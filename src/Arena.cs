@@ -95,17 +95,16 @@ public class Arena
         if (_ArenaReward == null)
         {
             SimpleJSON.JSONNode ClientData = SimpleJSON.JSON.Parse(SingleInstance<ClientDataManager>.Instance.getClientData("ArenaReward"));
-            int ArenaRewardType = int.Parse(SingleInstance<ClientDataManager>.Instance.getClientData("ArenaRewardA"));
+            int cashPriceValueB = int.Parse(SingleInstance<ClientDataManager>.Instance.getClientData("ArenaRewardA"));
             _ArenaReward = SingleInstance<GameManager>.Instance.makeItem(ClientData[1].AsInt);
             ArenaCashPriceValueA = ClientData[2].AsInt;
             // B comes from the ArenaRewardA entry, while A is index 2 of ArenaReward.
-            ArenaCashPriceValueB = ArenaRewardType;
+            ArenaCashPriceValueB = cashPriceValueB;
         }
 
         if (Stamina == null)
         {
-            string temp = SingleInstance<ClientDataManager>.Instance.getClientData("ArenaStamina");
-            SimpleJSON.JSONNode data = SimpleJSON.JSON.Parse(temp);
+            SimpleJSON.JSONNode data = SimpleJSON.JSON.Parse(SingleInstance<ClientDataManager>.Instance.getClientData("ArenaStamina"));
 
             Item.ENUM_ITEM_BUY_TYPE item_buy_type = Item.getItemBuyType(data[0].Value);
             int staminaPrice = data[1].AsInt;

@@ -104,8 +104,7 @@ public abstract class BannerParent
 
             FileStream rs = new FileStream(fullPath, FileMode.Open, FileAccess.Read, FileShare.Read);
 
-            long length = rs.Length;
-            byte[] buf = new byte[length];
+            byte[] buf = new byte[rs.Length];
             rs.Read(buf, 0, buf.Length);
             texture.LoadImage(buf);
             rs.Close();

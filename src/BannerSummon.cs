@@ -115,12 +115,12 @@ public class BannerSummon
     {
         if (RequestImageUrl.Count > 0)
         {
-            if (ben == null)
+            if (_ResponseHandler == null)
             {
                 // The handler delegate is created once and reused.
-                ben = ResponseBannerImage;
+                _ResponseHandler = ResponseBannerImage;
             }
-            SingleInstance<NetworkManager>.Instance.requestImage(RequestImageUrl[0], ben, "BannerSummon");
+            SingleInstance<NetworkManager>.Instance.requestImage(RequestImageUrl[0], _ResponseHandler, "BannerSummon");
         }
         else
         {
@@ -146,7 +146,7 @@ public class BannerSummon
         }
     }
 
-    private static System.Action<SimpleJSON.JSONNode> ben;
+    private static System.Action<SimpleJSON.JSONNode> _ResponseHandler;
     static void ResponseBannerImage(SimpleJSON.JSONNode data)
     {
         // The head is removed whatever the response holds, then the next request starts.

@@ -36,8 +36,7 @@ public class EventDungeonLevel_Stamp : SpecialDungeon.DungeonLevel
 
         m_listFirstClearReward = SingleInstance<ClientJSONManager>.Instance.GetItemList(json["stamp_items"]["first_clear"]);
 
-        List<CommonObj> tempList = SingleInstance<ClientJSONManager>.Instance.GetItemList(json["stamp_items"]["clear"]);
-        CommonObjListToStampRewardList(m_listAccReward, tempList);
+        CommonObjListToStampRewardList(m_listAccReward, SingleInstance<ClientJSONManager>.Instance.GetItemList(json["stamp_items"]["clear"]));
                
         _dungeonName = json["level_name"].Value;
     }
@@ -45,11 +44,11 @@ public class EventDungeonLevel_Stamp : SpecialDungeon.DungeonLevel
     /// <summary>
     /// Reward steps are numbered from 1 in list order, and the list is appended to, not cleared.
     /// </summary>
-    public void CommonObjListToStampRewardList(List<CStampReward> _srList, List<CommonObj> _templist)
+    public void CommonObjListToStampRewardList(List<CStampReward> _srList, List<CommonObj> _rewardList)
     {
-        for (int i = 0; i < _templist.Count; ++i)
+        for (int i = 0; i < _rewardList.Count; ++i)
         {            
-            _srList.Add(new CStampReward(_templist[i], i+1));
+            _srList.Add(new CStampReward(_rewardList[i], i+1));
         }
     }
 }

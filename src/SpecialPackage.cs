@@ -37,8 +37,7 @@ public class SpecialPackage : BannerPackage
         {
             // Keys are level strings, and each reward is looked up by its key.
             var levelStr = data[13][i].Key;
-            var obj = SingleInstance<GameManager>.Instance.MakeObj(data[13][levelStr]);
-            levelPackageObjsDic.Add(levelStr, obj);
+            levelPackageObjsDic.Add(levelStr, SingleInstance<GameManager>.Instance.MakeObj(data[13][levelStr]));
         }
 
         isLevelPackage = data[14].AsInt == 1;
