@@ -81,9 +81,9 @@ public class PLServiceManager : SingleInstance<PLServiceManager>
         {
             if (plAdjust == null)
             {
-                GameObject obj = (GameObject)Resources.Load("Prefabs/Adjust", typeof(GameObject));
-                GameObject pl = GameObject.Instantiate(obj) as GameObject;
-                GameObject.DontDestroyOnLoad(pl);
+                GameObject prefab = (GameObject)Resources.Load("Prefabs/Adjust", typeof(GameObject));
+                GameObject adjustObject = GameObject.Instantiate(prefab) as GameObject;
+                GameObject.DontDestroyOnLoad(adjustObject);
                 plAdjust = new PLAdjust();
                 plAdjust.start();
                 MonoSingleInstance<Analytics>.Instance.AddTracking(plAdjust);
@@ -126,8 +126,7 @@ public class PLServiceManager : SingleInstance<PLServiceManager>
     public static void InitGoogleService()
     {
         // Each call creates a new object, and the property then returns the newest component.
-        GameObject obj = new GameObject("PLGoogleService");
-        googleService = obj.AddComponent<PLGoogleService>();
+        googleService = new GameObject("PLGoogleService").AddComponent<PLGoogleService>();
     }
 
     static PLGoogleService googleService;
@@ -279,20 +278,20 @@ public class PLServiceManager : SingleInstance<PLServiceManager>
                         List<string> KeyList = SingleInstance<ClientDataManager>.Instance.getPaymentKeyList();
                         StoreInstance.AddMapSku(KeyList);
 
-                        StoreInstance.init((_arg1, _arg2) =>
+                        StoreInstance.init((success, message) =>
                         {
                             // The inventory query runs only after the store reports a successful
                             // init.
-                            if (_arg1)
+                            if (success)
                             {
                                 IsProductInit = true;
                                 Debug.Log("InAppBilling Init Success");
-                                Debug.Log(_arg2);
-                                    StoreInstance.queryInventory(KeyList.ToArray(), (arg1, arg2) =>
+                                Debug.Log(message);
+                                    StoreInstance.queryInventory(KeyList.ToArray(), (querySucceeded, inventory) =>
                                         {
-                                            if (arg2 != null)
+                                            if (inventory != null)
                                             {
-                                                List<OnePF.SkuDetails> list = arg2.GetAllAvailableSkus();
+                                                List<OnePF.SkuDetails> list = inventory.GetAllAvailableSkus();
                                                 for (int i = 0; i < list.Count; i++)
                                                 {
                                                     Debug.LogError(list[i].Sku + " " + list[i].Price + " " + list[i].PriceValue + " "+ list[i].CurrencyCode);
@@ -315,7 +314,7 @@ public class PLServiceManager : SingleInstance<PLServiceManager>
                             else
                             {
                                 Debug.Log("InAppBilling Init Fail");
-                                Debug.Log(_arg2);
+                                Debug.Log(message);
                             }
                         });
                     }

@@ -73,9 +73,9 @@ public class PlatformManager : MonoSingleInstance<PlatformManager>, CommonPlatfo
     /// While the flag is set, a blocking popup stays up; clearing the flag hides the popup if it is
     /// showing.
     /// </summary>
-    public void PlatformEvent(bool data, System.Action callback = null)
+    public void PlatformEvent(bool isActive, System.Action callback = null)
     {
-        IsPlatformEvent = data;
+        IsPlatformEvent = isActive;
         PlatformFailCallback = callback;
 
         if (IsPlatformEvent)

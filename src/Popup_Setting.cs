@@ -101,11 +101,11 @@ public class Popup_Setting : Popup_UpDownAnimation<Popup_Setting>
 			LangTabList.AddTab(LangBtns[i]);
 		}
 
-		EventDelegate _communityBtn = new EventDelegate(this, "onClickCommunity");
-		communityBtn.onClick.Add (_communityBtn);
+		EventDelegate communityBtnClickEvent = new EventDelegate(this, "onClickCommunity");
+		communityBtn.onClick.Add (communityBtnClickEvent);
 
-		EventDelegate _faqBtn = new EventDelegate(this, "onClickFAQ");
-		faqBtn.onClick.Add (_faqBtn);
+		EventDelegate faqBtnClickEvent = new EventDelegate(this, "onClickFAQ");
+		faqBtn.onClick.Add (faqBtnClickEvent);
 
 		EventDelegate AccessTermBtnClickEvent = new EventDelegate();
 		AccessTermBtnClickEvent.Set(this, "onClickAccessTerms");

@@ -80,9 +80,9 @@ namespace Selberix
             if (eventToken == null || eventToken.Length == 0 || param == null || param.Count == 0)
                 return;
             AdjustEvent adjustEvent = new AdjustEvent(eventToken);
-            foreach (var key in param)
+            foreach (var pair in param)
             {
-                adjustEvent.addPartnerParameter(key.Key, key.Value);
+                adjustEvent.addPartnerParameter(pair.Key, pair.Value);
             }
             Adjust.trackEvent(adjustEvent);
         }
@@ -101,9 +101,9 @@ namespace Selberix
             if (eventToken == null || eventToken.Length == 0 || param == null || param.Count == 0)
                 return;
             AdjustEvent adjustEvent = new AdjustEvent(eventToken);
-            foreach (var key in param)
+            foreach (var pair in param)
             {
-                adjustEvent.addCallbackParameter(key.Key, key.Value);
+                adjustEvent.addCallbackParameter(pair.Key, pair.Value);
             }
             Adjust.trackEvent(adjustEvent);
         }
@@ -120,11 +120,11 @@ namespace Selberix
         /// Does nothing before start() has built the table, or for event types that have no token
         /// in it.
         /// </summary>
-        public void trackEvent(TrackingEventType eventToken)
+        public void trackEvent(TrackingEventType eventType)
         {
-            if (eventTokenDic != null && eventTokenDic.ContainsKey(eventToken))
+            if (eventTokenDic != null && eventTokenDic.ContainsKey(eventType))
             {
-                trackEvent(eventTokenDic[eventToken]);
+                trackEvent(eventTokenDic[eventType]);
             }
         }
 

@@ -94,13 +94,13 @@ namespace Selberix
             string Token = null;
 
             PlayGamesPlatform.Instance.GetServerAuthCode(
-              (CommonStatusCodes arg1, string arg2) =>
+              (CommonStatusCodes status, string authCode) =>
       {
-          if (arg1 == CommonStatusCodes.Success
-              || arg1 == CommonStatusCodes.SuccessCached)
+          if (status == CommonStatusCodes.Success
+              || status == CommonStatusCodes.SuccessCached)
           {
               IsResult = true;
-              Token = arg2;
+              Token = authCode;
           }
 
           if (IsResult)
