@@ -103,29 +103,29 @@ public class BattleGiant
 
 	public void setBattleGiantData(JSONNode data)
 	{
-		JSONNode gch = data["giant_data"];
+		JSONNode giantData = data["giant_data"];
 		JSONNode dCount = data["d_count"];
-		double NewGiantTime = gch ["giant_time"].AsDouble;
+		double NewGiantTime = giantData ["giant_time"].AsDouble;
 
         // giant_time identifies the giant. A new time rebuilds everything, while the same time
         // only refreshes HP. Since the field starts at 0, a first time of 0 leaves the creature
         // unset.
         if (_GiantRemainTime != NewGiantTime)
 		{
-			_TargetGiant = new Giant(gch ["giant_no"].AsInt);
+			_TargetGiant = new Giant(giantData ["giant_no"].AsInt);
             _GiantRemainTime = NewGiantTime;
-			_GiantNowHp = gch ["giant_now_hp"].AsInt;
+			_GiantNowHp = giantData ["giant_now_hp"].AsInt;
 
-			_TargetGiantCreature = new Creature (gch ["creature_no"].AsInt);
-            _TargetGiantCreature.setData(gch["creature_no"].AsInt, gch["creature_no"].AsInt, gch["giant_battle_point"].AsInt,1,1,1, -1);
-			_GiantPieceRewardCount = gch ["giant_piece_reward"].AsInt; 
+			_TargetGiantCreature = new Creature (giantData ["creature_no"].AsInt);
+            _TargetGiantCreature.setData(giantData["creature_no"].AsInt, giantData["creature_no"].AsInt, giantData["giant_battle_point"].AsInt,1,1,1, -1);
+			_GiantPieceRewardCount = giantData ["giant_piece_reward"].AsInt; 
 
-		    _GiantMaxLevel = gch["giant_max_level"].AsInt;
-		    _GiantCurrentLevel = gch["giant_now_level"].AsInt;
+		    _GiantMaxLevel = giantData["giant_max_level"].AsInt;
+		    _GiantCurrentLevel = giantData["giant_now_level"].AsInt;
 		}
         else
         {
-            _GiantNowHp = gch["giant_now_hp"].AsInt;
+            _GiantNowHp = giantData["giant_now_hp"].AsInt;
         }
 
         // When d_count is missing, the previous try count is kept.

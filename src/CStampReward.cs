@@ -7,11 +7,11 @@ public class CStampReward
     public int iNum;
 
     /// <summary>
-    /// v is stored unchanged as iNum alongside the reward.
+    /// num is stored unchanged as iNum alongside the reward.
     /// </summary>
-    public CStampReward(CommonObj commonObj, int v)
+    public CStampReward(CommonObj commonObj, int num)
     {
         this.commonObj = commonObj;
-        this.iNum = v;
+        this.iNum = num;
     }
 }

@@ -234,7 +234,7 @@ public class EtcOption : IDisposable
 
     private void ConvertEtcOptionValueToPercent()
     {
-        switch ((ENUM_ETC_OPTION)OptionType)
+        switch (OptionType)
         {
             case ENUM_ETC_OPTION.BUFF_INCREASE_CRITICAL:
             case ENUM_ETC_OPTION.DEBUFF_DECREASE_CRITICAL:
@@ -383,7 +383,7 @@ public class Etc_Guardian_DotDamage : ExcuteGuardianSkills
             {
                 // Option 15 is created with its value based on the executor's attack, and it ticks
                 // every 0.5 seconds using the guardian's power.
-                EtcOption option = new EtcOption(15, (float)_etcInfo.succesPercent, _etcInfo.fConsistTime, _etcInfo.increasePercent, EtcOption.ENUM_ETC_VALUE_TYPE.BASE_EXECUTE_ATT);
+                EtcOption option = new EtcOption((int)ENUM_ETC_OPTION.DEBUFF_DOT_FIRE, (float)_etcInfo.succesPercent, _etcInfo.fConsistTime, _etcInfo.increasePercent, EtcOption.ENUM_ETC_VALUE_TYPE.BASE_EXECUTE_ATT);
                
                 AttackInfos attInfo;
                 attInfo = new AttackInfos();
@@ -440,7 +440,7 @@ public class Etc_Guardian_Freeze : ExcuteGuardianSkills
             {
                 // Option 38 is created with a value of 0. Its chance and duration come from
                 // _etcInfo.
-                EtcOption option = new EtcOption(38, (float)_etcInfo.succesPercent, _etcInfo.fConsistTime, 0f);
+                EtcOption option = new EtcOption((int)ENUM_ETC_OPTION.DEBUFF_FREEZ, (float)_etcInfo.succesPercent, _etcInfo.fConsistTime, 0f);
                 SingleInstance<BattleDataManager>.Instance.SetAddBuffDebuff(option, item, monsters[0]);
             }
         }
@@ -618,9 +618,9 @@ public abstract class ExcuteEtcDurationTargets : ExcuteEtc
         // The comparison is inclusive, so a zero duration still runs one frame.
         while (duration >= accTime)
         {
-            foreach (DistanceCreature i in targets)
+            foreach (DistanceCreature target in targets)
             {
-                TargetUpdate(i.targetCreature);
+                TargetUpdate(target.targetCreature);
             }
             accTime += Time.deltaTime;
             yield return null;

@@ -73,7 +73,7 @@ public class PlayGameManager : SingleInstance<PlayGameManager>
 
     void TestModeSetting()
     {
-        int aiOnIndex;
+        int index;
 
         TestLevel = 1;
         TestUpgrade = 0;
@@ -90,12 +90,12 @@ public class PlayGameManager : SingleInstance<PlayGameManager>
         {
             TestNo = new int[ArrayCount];
             TestAiOn = new int[ArrayCount];
-            aiOnIndex = 0;
-            while (ArrayCount != aiOnIndex)
+            index = 0;
+            while (ArrayCount != index)
             {
-                TestNo[aiOnIndex] = MonoSingleInstance<BattleTester>.Instance.Player_CharacterNumArrays[aiOnIndex];
-                TestAiOn[aiOnIndex] = MonoSingleInstance<BattleTester>.Instance.Player_CharacterNumArrays[aiOnIndex];
-                ++aiOnIndex;
+                TestNo[index] = MonoSingleInstance<BattleTester>.Instance.Player_CharacterNumArrays[index];
+                TestAiOn[index] = MonoSingleInstance<BattleTester>.Instance.Player_CharacterNumArrays[index];
+                ++index;
             }
         }
         else
@@ -123,12 +123,12 @@ public class PlayGameManager : SingleInstance<PlayGameManager>
         {
             TestMonsterNo = new int[ArrayCount];
             TestMonsterAiOn = new int[ArrayCount];
-            aiOnIndex = 0;
-            while (ArrayCount != aiOnIndex)
+            index = 0;
+            while (ArrayCount != index)
             {
-                TestMonsterNo[aiOnIndex] = MonoSingleInstance<BattleTester>.Instance.Enemy_CharacterNumArrays[aiOnIndex];
-                TestMonsterAiOn[aiOnIndex] = MonoSingleInstance<BattleTester>.Instance.Enemy_CharacterNumArrays[aiOnIndex];
-                ++aiOnIndex;
+                TestMonsterNo[index] = MonoSingleInstance<BattleTester>.Instance.Enemy_CharacterNumArrays[index];
+                TestMonsterAiOn[index] = MonoSingleInstance<BattleTester>.Instance.Enemy_CharacterNumArrays[index];
+                ++index;
             }
         }
         else
@@ -283,12 +283,12 @@ public class PlayGameManager : SingleInstance<PlayGameManager>
         }
     }
 
-    private void ReplaceSceneControl(string data, bool IsSceneLoding = false, int SceneLoadingIndex = -1)
+    private void ReplaceSceneControl(string sceneName, bool IsSceneLoding = false, int SceneLoadingIndex = -1)
     {
         // IsContinue is false when the focused scene is already PlayGameScene, as when a battle
         // restarts from inside a battle.
         bool IsContinue = ( Scene.FocusSceneName.CompareTo( "PlayGameScene" ) != 0 );
-        Scene.ShowScene( data, IsContinue, IsSceneLoding, SceneLoadingIndex );
+        Scene.ShowScene( sceneName, IsContinue, IsSceneLoding, SceneLoadingIndex );
     }
 
     /// <summary>
