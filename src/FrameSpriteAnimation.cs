@@ -17,7 +17,7 @@ public class FrameSpriteAnimation : MonoBehaviour
 	
 	public RandomSpriteData[] m_RandomSpriteDataS;
         
-	int iRandom = 0;
+	int iFrameIndex = 0;
 
 	UISprite m_sp;
 	public float m_fTimeChangeFrequance = 0.1f;
@@ -26,26 +26,26 @@ public class FrameSpriteAnimation : MonoBehaviour
 	void Start()
 	{
 		m_sp = GetComponent<UISprite>();
-		StartCoroutine(RandomAtalsUpdate());
+		StartCoroutine(FrameUpdate());
 	}
 	
-	IEnumerator RandomAtalsUpdate()
+	IEnumerator FrameUpdate()
 	{		
 		while(true)
 		{
 			if(m_RandomSpriteDataS != null && m_RandomSpriteDataS.Length > 0)
 			{				
 				// The wrap is checked before indexing, so a shrunken array cannot go out of range.
-				if(iRandom >= m_RandomSpriteDataS.Length)
-					iRandom = 0;
+				if(iFrameIndex >= m_RandomSpriteDataS.Length)
+					iFrameIndex = 0;
 				
 				// An empty sprite name keeps the previous name but still switches the atlas.
-				if(!string.IsNullOrEmpty(m_RandomSpriteDataS[iRandom].f_Sprite_Name))
-            		m_sp.spriteName = m_RandomSpriteDataS[iRandom].f_Sprite_Name;
+				if(!string.IsNullOrEmpty(m_RandomSpriteDataS[iFrameIndex].f_Sprite_Name))
+            		m_sp.spriteName = m_RandomSpriteDataS[iFrameIndex].f_Sprite_Name;
 				
-            m_sp.atlas = m_RandomSpriteDataS[iRandom].f_Atlase;
+            m_sp.atlas = m_RandomSpriteDataS[iFrameIndex].f_Atlase;
             m_sp.SetDirty();
-				iRandom++;
+				iFrameIndex++;
 			}
 			yield return new WaitForSeconds(m_fTimeChangeFrequance);
 		}

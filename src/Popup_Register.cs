@@ -53,7 +53,7 @@ public class Popup_Register : Popup_UpDownAnimation<Popup_Register>
 
 	public void onClickRegister()
 	{
-		ENUM_REGISTER_ERROR error = 0;
+		ENUM_REGISTER_ERROR error = ENUM_REGISTER_ERROR.NONE;
 		
 		if( !CheckObj.IsEnable )				error = ENUM_REGISTER_ERROR.ACCESS_TERM;
 		if( !Regex.IsMatch(IdInput.value, @"^[\w\-\._]+@([\w-]+\.)+[\w-]+$") )	error = ENUM_REGISTER_ERROR.EMAILERROR;
@@ -72,7 +72,7 @@ public class Popup_Register : Popup_UpDownAnimation<Popup_Register>
 		}
 		else
 		{
-			getErrorMessage(error);
+			showErrorMessage(error);
 		}
 	}
 
@@ -85,7 +85,7 @@ public class Popup_Register : Popup_UpDownAnimation<Popup_Register>
         }
         else
         {
-            string error = data["error"].Value as string;
+            string error = data["error"].Value;
             ENUM_REGISTER_ERROR type = ENUM_REGISTER_ERROR.NONE;
 
             if (error == "error_id")
@@ -97,11 +97,11 @@ public class Popup_Register : Popup_UpDownAnimation<Popup_Register>
             else if (error == "exist_id")
                 type = ENUM_REGISTER_ERROR.EXIST_ID;
 
-            getErrorMessage(type);
+            showErrorMessage(type);
         }
     }
 	
-	void getErrorMessage( ENUM_REGISTER_ERROR type )
+	void showErrorMessage( ENUM_REGISTER_ERROR type )
 	{
 		if( type == ENUM_REGISTER_ERROR.NONE )
 			return;

@@ -144,13 +144,13 @@ public class Popup_UserLevelUp : PopupInstance<Popup_UserLevelUp>
         int Level = MonoSingleInstance<AccountManager>.Instance.Player.Level.Value;
         if (SingleInstance<ClientDataManager>.Instance.getUserLevelUpReward(Level) != null)
         {
-            List<CommonObj> List = SingleInstance<ClientDataManager>.Instance.getUserLevelUpReward(Level);
+            List<CommonObj> RewardList = SingleInstance<ClientDataManager>.Instance.getUserLevelUpReward(Level);
             for (int i = 0; i < NowRewards.Length; i++)
             {
-                if (List.Count > i)
+                if (RewardList.Count > i)
                 {
                     NowRewards[i].cachedGameObject.SetActive(true);
-                    NowRewards[i].UserObj = List[i];
+                    NowRewards[i].UserObj = RewardList[i];
                 }
                 else
                     NowRewards[i].cachedGameObject.SetActive(false);

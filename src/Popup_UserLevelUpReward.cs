@@ -97,13 +97,11 @@ public class Popup_UserLevelUpReward : PopupInstance<Popup_UserLevelUpReward>
         MaxLevel = RewardList[RewardList.Count - 1].Key;
 
         string _Format = string.Empty;
-        System.Action _Action = null;
         SortTab.SortData[] SortDatas = new SortTab.SortData[RewardTypeNameArray.Length];
         for (int i = 0; i < SortDatas.Length; i++)
         {
             _Format = CommonNew.StrBuilder.AppendFormat("{0}_{1}", SingleInstance<StringManager>.Instance.getString("UserLevelUpRewardSort"), RewardTypeNameArray[i]).ToString();
-            _Action = onClickSquadSortTab;
-            SortDatas[i] = new SortTab.SortData(SingleInstance<StringManager>.Instance.getString(_Format), _Action);
+            SortDatas[i] = new SortTab.SortData(SingleInstance<StringManager>.Instance.getString(_Format), onClickSquadSortTab);
         }
         SortTabObj.AddSortData(SortDatas);
     }
