@@ -25,8 +25,8 @@ public class Cell_PopupEquipMaterial : Common_Init
     {
         base.onInit();
 
-        EventDelegate resetAllSellButtonDele = new EventDelegate(this, "onClickAllSellButton");
-        allSellButton.onClick.Add(resetAllSellButtonDele);
+        EventDelegate allSellButtonDele = new EventDelegate(this, "onClickAllSellButton");
+        allSellButton.onClick.Add(allSellButtonDele);
     }
 
     public void onUpdateView(bool refreshNew = true)
@@ -68,8 +68,7 @@ public class Cell_PopupEquipMaterial : Common_Init
             cellList = ultimateScroll.setUltimateScroll<Cell_PopupEquipMaterialInfo>(cellObj, new UltimateScroll.OnListCount(getListCount), new UltimateScroll.OnListNotification(setListCell));
             for(int i = 0; i < cellList.Count; i++)
             {
-                Cell_PopupEquipMaterialInfo cell = cellList [i];
-                cell.sellCallback = new Action<Item>(sellItem);
+                cellList [i].sellCallback = new Action<Item>(sellItem);
             }
         }
 

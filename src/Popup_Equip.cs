@@ -258,12 +258,12 @@ public class Popup_Equip : Popup_UpDownAnimation<Popup_Equip>
     ///잠구기용도
     ///탭들을 일괄 비/활성화
     ///</summary>
-    public void setViewTab(bool data)
+    public void setViewTab(bool active)
     {
-        MyEquipTab.cachedGameObject.SetActive(data);
-        EquipWeaponMakeTab.cachedGameObject.SetActive(data);
-        EquipArmMakeTab.cachedGameObject.SetActive(data);
-        EquipAccMakeTab.cachedGameObject.SetActive(data);
-        EquipMakeMaterialTab.cachedGameObject.SetActive(data);
+        MyEquipTab.cachedGameObject.SetActive(active);
+        EquipWeaponMakeTab.cachedGameObject.SetActive(active);
+        EquipArmMakeTab.cachedGameObject.SetActive(active);
+        EquipAccMakeTab.cachedGameObject.SetActive(active);
+        EquipMakeMaterialTab.cachedGameObject.SetActive(active);
     }
 }

@@ -248,13 +248,13 @@ public class Popup_EquipSell : PopupInstance<Popup_EquipSell>
         setCreatureList(false);
     }
 
-    void setPriceEquip(Equip creature, bool IsAdd)
+    void setPriceEquip(Equip equip, bool IsAdd)
     {
         if (IsAdd == true)
-            AllPrice += creature.ItemRarity * RarityPerPrice;
+            AllPrice += equip.ItemRarity * RarityPerPrice;
 
         else
-            AllPrice -= creature.ItemRarity * RarityPerPrice;
+            AllPrice -= equip.ItemRarity * RarityPerPrice;
 
         Price.setPrice(AllPrice, Item.ENUM_ITEM_BUY_TYPE.GOLD, false);
     }

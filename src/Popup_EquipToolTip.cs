@@ -35,22 +35,22 @@ public class Popup_EquipToolTip : PopupInstance<Popup_EquipToolTip>
 	{
 		set
 		{
-			var tmp = value;
+			var pos = value;
 
 			// If the tooltip would pass the right half of the screen, it is placed to the left of
 			// the target, otherwise to the right.
-			if (tmp.x + BgSprite.width + 10 >= SingleInstance<PopupManager>.Instance.ScreenSize.x / 2)
-				tmp.x = tmp.x - BgSprite.width - 10;
+			if (pos.x + BgSprite.width + 10 >= SingleInstance<PopupManager>.Instance.ScreenSize.x / 2)
+				pos.x = pos.x - BgSprite.width - 10;
 
 			else
-				tmp.x = tmp.x + BgSprite.width / 2 + 10;
+				pos.x = pos.x + BgSprite.width / 2 + 10;
 
 			// Clamps y so the background stays at least 10 units inside the top and bottom edges.
-			tmp.y = Mathf.Max(
+			pos.y = Mathf.Max(
 				-SingleInstance<PopupManager>.Instance.ScreenSize.y / 2 + BgSprite.height + 10,
-				Mathf.Min(SingleInstance<PopupManager>.Instance.ScreenSize.y / 2 - 10, tmp.y + BgSprite.height));
+				Mathf.Min(SingleInstance<PopupManager>.Instance.ScreenSize.y / 2 - 10, pos.y + BgSprite.height));
 			
-			base.PopupPos = tmp;
+			base.PopupPos = pos;
 		}
 	}
 	//----------------------------------------------------------------------------------
@@ -88,11 +88,11 @@ public class Popup_EquipToolTip : PopupInstance<Popup_EquipToolTip>
 
 				for (int i = 0; i < OptionNameLabels.Length; ++i)
 				{
-					int Count = i - Index;
-					if (Count >= 0 && TargetEquip.OptionList.Count > Count && i >= Index)
+					int OptionIndex = i - Index;
+					if (OptionIndex >= 0 && TargetEquip.OptionList.Count > OptionIndex && i >= Index)
 					{
-						OptionNameLabels[i].text = TargetEquip.OptionList[Count].OptionName;
-						OptionValueLabels[i].text = TargetEquip.OptionList[Count].OptionValueComment;
+						OptionNameLabels[i].text = TargetEquip.OptionList[OptionIndex].OptionName;
+						OptionValueLabels[i].text = TargetEquip.OptionList[OptionIndex].OptionValueComment;
 
 						OptionNameLabels[i].cachedGameObject.SetActive(true);
 						OptionValueLabels[i].cachedGameObject.SetActive(true);
