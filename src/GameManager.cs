@@ -164,12 +164,12 @@ public class GameManager : SingleInstance<GameManager>
     }
 
     /// <summary>
-    /// flag shows the image greyed out.
+    /// greyed shows the image greyed out.
     /// </summary>
-    public void setItemImage(UISprite sprite, Item item, bool flag)
+    public void setItemImage(UISprite sprite, Item item, bool greyed)
     {
         sprite.spriteName = item.ItemImage;
-        sprite.color = flag ? new Color(0.5f, 0.5f, 0.5f) : Color.white;
+        sprite.color = greyed ? new Color(0.5f, 0.5f, 0.5f) : Color.white;
     }
 
     public void setRarityBox(UISprite sprite, Item item)

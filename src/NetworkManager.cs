@@ -36,15 +36,15 @@ public class NetworkManager : SingleInstance<NetworkManager>
     /// <summary>
     /// Sends the fields (and the player's number once logged in) with Popup_Loading shown. The
     /// reply's clock and user data are applied, and the open popups shown again, before callback gets
-    /// the reply. When the server cannot be reached a message says so; with flag (a payment) it offers
+    /// the reply. When the server cannot be reached a message says so; with offerResend (a payment) it offers
     /// to send again.
     /// </summary>
-    public void requestApi(string api, Dictionary<string, string> body, Action<JSONNode> callback, Popup_Loading.LoadingType loadingType = Popup_Loading.LoadingType.Basic, WWWEx.ENUM_PROGRESS_TYPE progressType = WWWEx.ENUM_PROGRESS_TYPE.API, bool flag = false)
+    public void requestApi(string api, Dictionary<string, string> body, Action<JSONNode> callback, Popup_Loading.LoadingType loadingType = Popup_Loading.LoadingType.Basic, WWWEx.ENUM_PROGRESS_TYPE progressType = WWWEx.ENUM_PROGRESS_TYPE.API, bool offerResend = false)
     {
-        Runner.StartCoroutine(RequestApiProcess(api, body, callback, loadingType, progressType, flag));
+        Runner.StartCoroutine(RequestApiProcess(api, body, callback, loadingType, progressType, offerResend));
     }
 
-    IEnumerator RequestApiProcess(string api, Dictionary<string, string> body, Action<JSONNode> callback, Popup_Loading.LoadingType loadingType, WWWEx.ENUM_PROGRESS_TYPE progressType, bool flag)
+    IEnumerator RequestApiProcess(string api, Dictionary<string, string> body, Action<JSONNode> callback, Popup_Loading.LoadingType loadingType, WWWEx.ENUM_PROGRESS_TYPE progressType, bool offerResend)
     {
         Dictionary<string, string> fields = body == null ? new Dictionary<string, string>() : new Dictionary<string, string>(body);
         User player = MonoSingleInstance<AccountManager>.Instance.Player;
@@ -68,8 +68,8 @@ public class NetworkManager : SingleInstance<NetworkManager>
         {
             Debug.LogError(CommonNew.StrBuilder.AppendFormat("[NetworkManager] {0} failed: {1}", api, Failure(task)).ToString());
             string message = SingleInstance<StringManager>.Instance.getString("NetworkError");
-            if (flag)
-                PopupInstance<Popup_Message>.Show().setPopupConfirm(message, () => requestApi(api, body, callback, loadingType, progressType, flag));
+            if (offerResend)
+                PopupInstance<Popup_Message>.Show().setPopupConfirm(message, () => requestApi(api, body, callback, loadingType, progressType, offerResend));
             else
                 PopupInstance<Popup_Message>.Show().setMessage(message);
             yield break;
