@@ -36,8 +36,8 @@ public class NetworkManager : SingleInstance<NetworkManager>
     /// <summary>
     /// Sends the fields (and the player's number once logged in) with Popup_Loading shown. The
     /// reply's clock and user data are applied, and the open popups shown again, before callback gets
-    /// the reply. When the server cannot be reached a message says so; with offerResend (a payment) it offers
-    /// to send again.
+    /// the reply. When the server cannot be reached a message says so; with offerResend (a payment) it
+    /// offers to send again.
     /// </summary>
     public void requestApi(string api, Dictionary<string, string> body, Action<JSONNode> callback, Popup_Loading.LoadingType loadingType = Popup_Loading.LoadingType.Basic, WWWEx.ENUM_PROGRESS_TYPE progressType = WWWEx.ENUM_PROGRESS_TYPE.API, bool offerResend = false)
     {
